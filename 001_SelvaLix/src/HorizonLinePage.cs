@@ -1,0 +1,76 @@
+using Xamarin.Forms;
+
+using Newtonsoft.Json;
+using System.Net.Http;
+using SelvaLix.Resx;
+using SelvaLix.Models;
+
+using Acr.UserDialogs;
+
+using Plugin.Connectivity;
+using Plugin.FilePicker;
+using Plugin.FilePicker.Abstractions;
+
+namespace SelvaLix
+{
+    /// <summary>
+    ///   This page is to configure the Horizon line
+    /// </summary>
+    public class HorizonLinePage : ContentPage
+    {
+        /// <summary>
+        /// Range the horizon line is meant to stay within; the constructor stores it without
+        /// checking the initial value against it.
+        /// </summary>
+        public int _Min;
+        public int _Max;
+        public string _urlServer;
+        public bool _IsRunningTimer;
+        public int _Horizonline;
+        public int _Type;
+        public App _App;
+
+        /// <summary>
+        ///  This is the constructor of the object HorizonLinePage
+        /// </summary>
+        /// <param name="url"> url of the unit </param>
+        /// <param name="nLine"> initial value </param>
+        /// <param name="nMin"> minimum value </param>
+        /// <param name="nMax"> maximum value </param>
+        /// <param name="nType"> type of the camera </param>
+        public HorizonLinePage(string url, int nLine, int nMin, int nMax, int nType)
+        {
+            _urlServer = url;
+
+            _Horizonline = nLine;
+            _Min = nMin;
+            _Max = nMax;
+            _Type = nType;
+            // Cached from the running application; the constructor throws if the current
+            // application is not an App.
+            _App = (App)Xamarin.Forms.Application.Current;
+        }
+
+        /// <summary>
+        ///   This function is called when the page it displayed
+        /// </summary>
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+
+            Title = AppResources.CameraPageHorizonLine;
+        }
+
+        /// <summary>
+        ///   This function is called when the page it leaved
+        /// </summary>
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+
+            ((App)Xamarin.Forms.Application.Current)._categoryPage._Settings.SOLSARA.VanishLine = _Horizonline;
+            // Clearing this flag is the only stop signal for any timer loop that checks it.
+            _IsRunningTimer = false;
+        }
+    }
+}

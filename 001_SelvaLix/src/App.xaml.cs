@@ -10,7 +10,6 @@ using Xamarin.Forms.Xaml;
 
 namespace SelvaLix
 {
-    [XamlFilePath("App.xaml")]
     public partial class App : Application
     {
         bool _bIsLoaded = false;

@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Newtonsoft.Json;
 using System.Net.Http;
 using SelvaLix.Resx;
-using SelvaLix.Models;
 
 using Acr.UserDialogs;
 

@@ -56,6 +56,16 @@ namespace SelvaLix
     public class VehicleInfoViewModel
     {
         /// <summary>
+        /// Values of Type, in the order of the type page's tabs: file, analog GPIO, GPS.
+        /// </summary>
+        public static class EmulatorType
+        {
+            public const int LorvitraConnect = 0;
+            public const int Rarslim = 1;
+            public const int Localized = 2;
+        }
+
+        /// <summary>
         /// The code in this class never checks this value against the three listed types.
         /// </summary>
         [Newtonsoft.Json.JsonProperty("Type")]

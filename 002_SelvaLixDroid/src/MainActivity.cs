@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 
 namespace SelvaLix.Droid
 {
-    [Activity(Label = "SOLSARA Settings", Icon = "@drawable/icon", Theme = "@style/MainTheme", MainLauncher = false,
+    [Activity(Label = "SOLSARA Settings", Icon = "@drawable/icon", Theme = "@style/MainTheme", MainLauncher = true,
         ConfigurationChanges = Android.Content.PM.ConfigChanges.ScreenSize | Android.Content.PM.ConfigChanges.Orientation)]
     public class MainActivity : FormsAppCompatActivity
     {

@@ -57,6 +57,7 @@ namespace SelvaLix
 
         private void switcher_Toggled(object sender, ToggledEventArgs e)
         {
+            OnPropertyChanged(nameof(On));
             this.OnChanged?.Invoke(this, e);
         }
 

@@ -95,17 +95,13 @@ namespace SelvaLix
 						// slices stay in range.
 						if (11 < strName.Length) {
 							var app = (App)Application.Current;
-							int iPrdLen = 6;
-							if (app._MProduct == App.MProduct.M5P) {
-								iPrdLen = 7;
-							}
-							// The file name must start with the device's product name within its
-							// first 6 characters (7 for M5P), and the extension must begin with
-							// ".pkg"; anything else shows the invalid-file alert.
+							int iPrdLen = productName.Length;
+							// The file name must start with the device's product name, and the
+							// extension must begin with ".pkg"; anything else shows the
+							// invalid-file alert.
 							if (strName.Substring(0, iPrdLen).StartsWith(productName) && 4 <= strExt.Length && strExt.Substring(0, 4).StartsWith(".pkg")) {
 								// The version is whatever follows the prefix plus one separator
-								// character, e.g. a 6-character prefix, one separator, then
-								// "1.2.3".
+								// character, e.g. "SOLSARA-9", one separator, then "1.2.3".
 								var strVer = strName.Substring(iPrdLen + 1, strName.Length - (iPrdLen + 1));
 								var strArry = strVer.Split('.');
 								var strVerArry = version.Split('.');

@@ -105,9 +105,6 @@ namespace SelvaLix
 						if (DependencyService.Get<SOLSARANetwork>().GetCurrentLinkSpeed() >= 10)
 						{
 							app.ShowLoginPage();
-							// Removes this page from the stack so going back from login never
-							// returns here.
-							this.Navigation.RemovePage(this);
 						}
 						else
 						{

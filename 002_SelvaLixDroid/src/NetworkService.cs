@@ -47,8 +47,8 @@ namespace SelvaLix.Droid
         }
 
         /// <summary>
-        /// Returns the connected SSID when the active network is Wi-Fi and its name contains
-        /// "SOLSARA-9" or "SOLSARA-5P". Otherwise returns null.
+        /// Returns the connected SSID, without Android's quotes, when the active network is Wi-Fi
+        /// and its name contains "SOLSARA-9" or "SOLSARA-5P". Otherwise returns null.
         /// </summary>
         public static string GetIsMDASbyString()
         {
@@ -68,8 +68,8 @@ namespace SelvaLix.Droid
                         .ConnectionInfo.SSID;
                     // IndexOf is used rather than equality because Android reports the SSID
                     // wrapped in quotes.
-                    if (strSSID.IndexOf("SOLSARA-9") >= 0) return strSSID;
-                    if (strSSID.IndexOf("SOLSARA-5P") >= 0) return strSSID;
+                    if (strSSID.IndexOf("SOLSARA-9") >= 0) return strSSID.Trim('"');
+                    if (strSSID.IndexOf("SOLSARA-5P") >= 0) return strSSID.Trim('"');
                 }
             }
 
@@ -198,9 +198,8 @@ namespace SelvaLix.Droid
                 }
 
                 networkId = _wifiManager.AddNetwork(config);
-                // AddNetwork returns -1 on failure. Because the test is > 0, an id of 0 is also
-                // treated as a failure.
-                if (networkId > 0)
+                // AddNetwork returns -1 on failure; ids start at 0.
+                if (networkId >= 0)
                 {
                     // Disconnect, enable with disableOthers set to true, then reconnect. This
                     // forces a switch from the current network to this one.

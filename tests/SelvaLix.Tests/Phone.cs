@@ -82,6 +82,43 @@ namespace SelvaLix.Tests
 
         public SelvaLix.App App => (SelvaLix.App)Application.Current;
 
+        public CategoryPage Category => App._categoryPage;
+
+        /// <summary>Starts on the unit's hotspot, logs in as admin and waits for the settings to load.</summary>
+        public CategoryPage LogIn(string connected = "SOLSARA-9_0001")
+        {
+            Start(connected);
+            WaitFor("page: LoginPage");
+            var login = OnMain(() => App.MainPage.FindByName<Button>("btnLogin"));
+            WaitUntil(() => login.IsEnabled);
+            OnMain(() => login.SendClicked());
+            WaitFor("page: CategoryPage");
+            WaitUntil(() => Category._LastDate != null);
+            return Category;
+        }
+
+        /// <summary>A tap on a row of a list.</summary>
+        public void TapRow(ListView list, int index) => OnMain(() => list.NotifyRowTapped(index, null));
+
+        /// <summary>A tap on a cell of a table, passed on as the platform does.</summary>
+        public void Tap(Cell cell) => OnMain(() => ((ITableViewController)cell.Parent).Model.RowSelected(cell));
+
+        public void Click(Button button) => OnMain(() => button.SendClicked());
+
+        /// <summary>A toggle of the switch in a switch cell.</summary>
+        public void Toggle(MSwitchCell cell, bool on) => OnMain(() => ((StackLayout)cell.View).Children.OfType<Switch>().Single().IsToggled = on);
+
+        /// <summary>A menu item chosen (a toolbar item, or a row's context action).</summary>
+        public void Choose(MenuItem item) => OnMain(() => ((IMenuItemController)item).Activate());
+
+        /// <summary>Opens a category of the settings page (Vehicle 0, Camera 1, ADAS 2, DVR 3, FMS 4, ETC 5).</summary>
+        public T OpenCategory<T>(int row) where T : Page
+        {
+            TapRow(OnMain(() => Category.FindByName<ListView>("lstCategory")), row);
+            WaitFor("page: " + typeof(T).Name);
+            return Current<T>();
+        }
+
         /// <summary>Waits for the next screen line (after those already waited for) that starts with the text.</summary>
         public string WaitFor(string start, int seconds = 15)
         {

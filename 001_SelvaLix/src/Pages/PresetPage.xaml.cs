@@ -201,7 +201,7 @@ namespace SelvaLix.Pages
                 SFileManager.DeleteTxt(obj.FileNumber + "_" + obj.Title);
 
                 // Display a dialog.
-                await PresetDialog(Resx.AppResources.PopupSave, obj);
+                await PresetDialog(Resx.AppResources.PresetPageSave, obj);
             }
         }
 
@@ -219,7 +219,7 @@ namespace SelvaLix.Pages
 
             // Display a dialog.
             else
-                await PresetDialog(Resx.AppResources.PopupModify, obj);
+                await PresetDialog(Resx.AppResources.PresetPageModify, obj);
         }
 
         //--------------------------------------

@@ -30,6 +30,8 @@ namespace StandIn
             SynchronizationContext.SetSynchronizationContext(new Context());
             foreach (var action in _queue.GetConsumingEnumerable())
             {
+                if (_queue.IsAddingCompleted)
+                    break;
                 try
                 {
                     action();
@@ -71,8 +73,11 @@ namespace StandIn
 
         public static void Invoke(Action action) => Invoke(() => { action(); return true; });
 
+        /// <summary>Ends the app: nothing queued runs after this.</summary>
         public static void Quit()
         {
+            if (_queue.IsAddingCompleted)
+                return;
             Screen.Show("app closed");
             _queue.CompleteAdding();
         }

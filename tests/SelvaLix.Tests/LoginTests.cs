@@ -1,0 +1,73 @@
+using System.IO;
+using Xamarin.Forms;
+using Xunit;
+
+namespace SelvaLix.Tests
+{
+    public class LoginTests
+    {
+        [Fact]
+        public void Login_shows_the_unit_and_opens_the_settings_saving_the_language() => Phone.Run(async phone =>
+        {
+            phone.Start(connected: "SOLSARA-9_0001");
+            phone.WaitFor("page: LoginPage");
+            var page = phone.OnMain(() => phone.App.MainPage);
+            var button = phone.OnMain(() => page.FindByName<Button>("btnLogin"));
+            phone.WaitUntil(() => button.IsEnabled);
+            Assert.Equal(new[] { "SOLSARA-9", "91000001EN0042", "0.3.52" }, phone.OnMain(() => new[]
+            {
+                page.FindByName<Label>("lalProductName").Text, page.FindByName<Label>("lalSerialNumber").Text, page.FindByName<Label>("lalFirmwareVersion").Text
+            }));
+
+            phone.OnMain(() => page.FindByName<Picker>("pickerLanguage").SelectedIndex = 4);
+            phone.Click(button);
+
+            phone.WaitFor("page: RootPage");
+            phone.WaitFor("page: CategoryPage");
+            Assert.Equal("4", File.ReadAllText(Path.Combine(phone.Files, "md@$0.txt")).Trim());
+        });
+
+        [Fact]
+        public void A_wrong_password_shows_its_toast_and_stays() => Phone.Run(async phone =>
+        {
+            phone.Start(connected: "SOLSARA-9_0001");
+            phone.WaitFor("page: LoginPage");
+            var page = phone.OnMain(() => phone.App.MainPage);
+            var button = phone.OnMain(() => page.FindByName<Button>("btnLogin"));
+            phone.WaitUntil(() => button.IsEnabled);
+
+            phone.OnMain(() => page.FindByName<Entry>("etyPassword").Text = "54321");
+            phone.Click(button);
+
+            phone.WaitFor("toast: Wrong user name or password.");
+            Assert.IsType<LoginPage>(phone.OnMain(() => phone.App.MainPage));
+        });
+
+        [Fact]
+        public void After_login_the_settings_page_holds_what_the_unit_reports_and_refreshes_it() => Phone.Run(async phone =>
+        {
+            var category = phone.LogIn();
+            Assert.Equal(128, category._GuideLines.VanishLine.Max);
+            Assert.Equal(2026, category._Date.Date.Year);
+            Assert.Equal(120, category._Settings.Vehicle.CameraHeight);
+            Assert.Equal("image_rear.jpg", category._CameraInfo.Rear.Address);
+
+            phone.Unit.State["Config"]["Vehicle"]["CameraHeight"] = 150;
+            phone.OnMain(() => ((IListViewController)category.FindByName<ListView>("lstCategory")).SendRefreshing());
+            phone.WaitUntil(() => category._Settings.Vehicle.CameraHeight == 150);
+        });
+
+        [Fact]
+        public void A_read_the_unit_fails_shows_its_toast() => Phone.Run(async phone =>
+        {
+            phone.Unit.Failing.Add("getDate.php");
+            phone.Start(connected: "SOLSARA-9_0001");
+            phone.WaitFor("page: LoginPage");
+            var button = phone.OnMain(() => phone.App.MainPage.FindByName<Button>("btnLogin"));
+            phone.WaitUntil(() => button.IsEnabled);
+            phone.Click(button);
+
+            phone.WaitFor("toast: Date could not be read from the unit.");
+        });
+    }
+}

@@ -60,6 +60,8 @@ namespace StandIn
         /// <summary>Runs a function on the main thread and waits for its result (a test acting on the screen).</summary>
         public static T Invoke<T>(Func<T> function)
         {
+            if (IsMain)
+                return function();
             var done = new TaskCompletionSource<T>();
             Post(() =>
             {

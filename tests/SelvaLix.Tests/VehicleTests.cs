@@ -1,0 +1,61 @@
+using System.IO;
+using System.Linq;
+using Xamarin.Forms;
+using Xunit;
+
+namespace SelvaLix.Tests
+{
+    public class VehicleTests
+    {
+        [Fact]
+        public void The_GPIO_tab_keeps_valid_factors_and_switches_and_sends_them_on_return() => Phone.Run(async phone =>
+        {
+            phone.LogIn();
+            var vehicle = phone.OpenCategory<VehiclePage>(0);
+            phone.Tap(phone.OnMain(() => vehicle.FindByName<DeepCell>("deepVehicleInfoType")));
+            phone.WaitFor("page: VehicleInfoTypePage");
+            var type = phone.Current<VehicleInfoTypePage>();
+
+            phone.OnMain(() => type.CurrentPage = type.Children[1]);
+            var speedFactor = phone.OnMain(() => type.FindByName<EntryCell>("entryAnalogSpeedFactor"));
+            phone.OnMain(() => speedFactor.Text = "60000");
+            phone.WaitFor("toast: The factor must be from 1 to 50000.");
+            phone.OnMain(() => speedFactor.Text = "20000");
+            phone.Toggle(phone.OnMain(() => type.FindByName<MSwitchCell>("switchAnalogLeftTurnSignalPolarity")), false);
+
+            phone.Back();
+            phone.WaitFor("toast: GPIO settings sent to the unit.");
+            var gpio = phone.Unit.State["GPIO"];
+            Assert.Equal(20000, (int)gpio["AnalogSpeedFactor"]);
+            Assert.False((bool)gpio["AnalogLeftTurnSignalPolarity"]);
+            Assert.True((bool)gpio["AnalogRightTurnSignalPolarity"]);
+        });
+
+        [Fact]
+        public void The_file_tab_refuses_a_file_not_named_mdasinfo_dat_and_uploads_one_so_named() => Phone.Run(async phone =>
+        {
+            var folder = Phone.NewFolder();
+            var notes = Path.Combine(folder, "notes.dat");
+            var info = Path.Combine(folder, "MDASinfo_01.DAT");
+            File.WriteAllText(notes, "speed=1");
+            File.WriteAllText(info, "speed=1");
+            phone.LogIn();
+            var vehicle = phone.OpenCategory<VehiclePage>(0);
+            phone.Tap(phone.OnMain(() => vehicle.FindByName<DeepCell>("deepVehicleInfoType")));
+            phone.WaitFor("page: VehicleInfoTypePage");
+            var type = phone.Current<VehicleInfoTypePage>();
+
+            phone.Click(phone.OnMain(() => ((StackLayout)((ContentPage)type.Children[0]).Content).Children.OfType<Button>().Single()));
+            phone.Answer("file pick", notes);
+            phone.Answer("alert: OK | This is not a vehicle information file (mdasinfo*.dat).", "accept");
+
+            phone.Click(phone.OnMain(() => ((StackLayout)((ContentPage)type.Children[0]).Content).Children.OfType<Button>().Single()));
+            phone.Answer("file pick", info);
+            phone.WaitUntil(() => type.FindByName<Label>("labelFilePath").Text == info);
+            phone.Back();
+            phone.WaitFor("toast: Vehicle settings sent to the unit.");
+            var upload = phone.Unit.State["Uploads"][0];
+            Assert.Equal(new[] { "uploadVehicleFile.php", "mdasinfo.dat", "7" }, new[] { (string)upload["Path"], (string)upload["FileName"], upload["Size"].ToString() });
+        });
+    }
+}

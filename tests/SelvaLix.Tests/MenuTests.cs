@@ -74,7 +74,7 @@ namespace SelvaLix.Tests
             string Title(int row) => phone.OnMain(() => ((PresetViewModel)((ITemplatedItemsView<Cell>)list).TemplatedItems[row].BindingContext).Title);
 
             phone.Choose(Action(0, 0));
-            phone.Answer("prompt: Save", "Highway");
+            phone.Answer("prompt: Save | ", "Highway");
             phone.WaitUntil(() => Title(0) == "Highway");
             Assert.True(File.Exists(Path.Combine(phone.Files, "md@$1_Highway.txt")));
 

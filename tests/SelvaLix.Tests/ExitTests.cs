@@ -11,7 +11,7 @@ namespace SelvaLix.Tests
             var category = phone.LogIn();
             phone.Back();
             phone.Answer("alert: Exit | Do you want to exit SOLSARA Settings?", "cancel");
-            Assert.False(phone.OnMain(() => StandIn.MainThread.Ended.IsCompleted));
+            Assert.True(phone.Running);
 
             phone.Choose(phone.OnMain(() => category.ToolbarItems[0]));
             phone.Answer("alert: Exit | Do you want to exit SOLSARA Settings?", "accept");

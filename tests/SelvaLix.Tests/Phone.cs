@@ -167,6 +167,8 @@ namespace SelvaLix.Tests
 
         public bool Closed => MainThread.Ended.Wait(TimeSpan.FromSeconds(15));
 
+        public bool Running => !MainThread.Ended.Wait(TimeSpan.FromMilliseconds(500));
+
         public T Current<T>() where T : Page => OnMain(() => (T)App.NavigationPage.CurrentPage);
 
         sealed class AppProcess : AssemblyLoadContext

@@ -57,5 +57,27 @@ namespace SelvaLix.Tests
             var upload = phone.Unit.State["Uploads"][0];
             Assert.Equal(new[] { "uploadVehicleFile.php", "mdasinfo.dat", "7" }, new[] { (string)upload["Path"], (string)upload["FileName"], upload["Size"].ToString() });
         });
+    
+
+        [Fact]
+        public void The_test_page_shows_the_factors_and_live_data_and_a_calibration_reaches_the_unit() => Phone.Run(async phone =>
+        {
+            phone.LogIn();
+            var vehicle = phone.OpenCategory<VehiclePage>(0);
+            phone.Tap(phone.OnMain(() => vehicle.FindByName<DeepCell>("deepVehicleInfoTest")));
+            phone.WaitFor("page: VehicleInfoTestPage");
+            var test = phone.Current<VehicleInfoTestPage>();
+            string Text(string label) => phone.OnMain(() => test.FindByName<Label>(label).Text);
+
+            phone.WaitUntil(() => Text("labelTestRPM") == "1000");
+            Assert.Equal(new[] { "5000", "5000", "40", "off" }, new[] { Text("labelSpeedFactor"), Text("labelRPMFactor"), Text("labelTestSpeed"), Text("labelTestLeftSignal") });
+            phone.Unit.State["VehicleData"]["Speed"] = 50;
+            phone.WaitUntil(() => Text("labelTestSpeed") == "50");
+
+            phone.Click(phone.OnMain(() => test.FindByName<Button>("buttonTestSpeedCalibration")));
+            phone.WaitUntil(() => Text("labelSpeedFactor") == "4000");
+            phone.Click(phone.OnMain(() => test.FindByName<Button>("buttonTestLeftSignalCalibration")));
+            phone.WaitUntil(() => Text("labelTestLeftSignal") == "on");
+        });
     }
 }

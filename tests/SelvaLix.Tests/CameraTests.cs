@@ -91,38 +91,36 @@ namespace SelvaLix.Tests
             phone.OnMain(() => renderer.OnTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 10, toY, 0)));
         }
 
-        [Fact]
-        public void A_drag_moves_the_horizon_line_a_step_per_5_pixels_within_range_and_it_is_kept_on_return() => Phone.Run(async phone =>
+        /// <summary>A line page: drags (from, to, value shown) move its line; on return the value is kept.</summary>
+        static void EditLine<T>(Phone phone, string cell, int textId, int start, params (float from, float to, int shown)[] drags) where T : Page
         {
             var camera = OpenCamera(phone);
-            var horizon = Push<HorizonLinePage>(phone, camera, "deepHorizonLine");
-            var text = phone.OnMain(() => Platform.GetRenderer(horizon).FindViewById<Android.Widget.TextView>(Resource.Id.idTextView));
-            Assert.Equal(" 110 ", text.Text);
-            Drag(phone, horizon, 100, 125);
-            Assert.Equal(" 115 ", text.Text);
-            Drag(phone, horizon, 100, 600);
-            Assert.Equal(" 128 ", text.Text);
+            var page = Push<T>(phone, camera, cell);
+            var text = phone.OnMain(() => Platform.GetRenderer(page).FindViewById<Android.Widget.TextView>(textId));
+            Assert.Equal($" {start} ", text.Text);
+            foreach (var (from, to, shown) in drags)
+            {
+                Drag(phone, page, from, to);
+                Assert.Equal($" {shown} ", text.Text);
+            }
 
             phone.Back();
             phone.WaitFor("page: CameraPage");
+            Assert.Equal(drags.Last().shown.ToString(), phone.OnMain(() => camera.FindByName<DeepCell>(cell).ValueName));
+        }
+
+        [Fact]
+        public void A_drag_moves_the_horizon_line_a_step_per_5_pixels_within_range_and_it_is_kept_on_return() => Phone.Run(async phone =>
+        {
+            EditLine<HorizonLinePage>(phone, "deepHorizonLine", Resource.Id.idTextView, 110, (100, 125, 115), (100, 600, 128));
             Assert.Equal(128, phone.Category._Settings.SOLSARA.VanishLine);
-            Assert.Equal("128", phone.OnMain(() => camera.FindByName<DeepCell>("deepHorizonLine").ValueName));
         });
 
         [Fact]
         public void A_drag_moves_the_hood_line_down_to_160_and_it_is_kept_on_return() => Phone.Run(async phone =>
         {
-            var camera = OpenCamera(phone);
-            var hood = Push<HoodLinePage>(phone, camera, "deepHoodLine");
-            var text = phone.OnMain(() => Platform.GetRenderer(hood).FindViewById<Android.Widget.TextView>(Resource.Id.txtView));
-            Assert.Equal(" 200 ", text.Text);
-            Drag(phone, hood, 500, 300);
-            Assert.Equal(" 160 ", text.Text);
-
-            phone.Back();
-            phone.WaitFor("page: CameraPage");
+            EditLine<HoodLinePage>(phone, "deepHoodLine", Resource.Id.txtView, 200, (500, 300, 160));
             Assert.Equal(160, phone.Category._Settings.SOLSARA.HoodLine);
-            Assert.Equal("160", phone.OnMain(() => camera.FindByName<DeepCell>("deepHoodLine").ValueName));
         });
     }
 }

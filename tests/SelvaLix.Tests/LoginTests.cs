@@ -9,11 +9,8 @@ namespace SelvaLix.Tests
         [Fact]
         public void Login_shows_the_unit_and_opens_the_settings_saving_the_language() => Phone.Run(async phone =>
         {
-            phone.Start(connected: "SOLSARA-9_0001");
-            phone.WaitFor("page: LoginPage");
-            var page = phone.OnMain(() => phone.App.MainPage);
-            var button = phone.OnMain(() => page.FindByName<Button>("btnLogin"));
-            phone.WaitUntil(() => button.IsEnabled);
+            var page = phone.StartAtLogin();
+            var button = page.FindByName<Button>("btnLogin");
             Assert.Equal(new[] { "SOLSARA-9", "91000001EN0042", "0.3.52" }, phone.OnMain(() => new[]
             {
                 page.FindByName<Label>("lalProductName").Text, page.FindByName<Label>("lalSerialNumber").Text, page.FindByName<Label>("lalFirmwareVersion").Text
@@ -30,11 +27,8 @@ namespace SelvaLix.Tests
         [Fact]
         public void A_wrong_password_shows_its_toast_and_stays() => Phone.Run(async phone =>
         {
-            phone.Start(connected: "SOLSARA-9_0001");
-            phone.WaitFor("page: LoginPage");
-            var page = phone.OnMain(() => phone.App.MainPage);
-            var button = phone.OnMain(() => page.FindByName<Button>("btnLogin"));
-            phone.WaitUntil(() => button.IsEnabled);
+            var page = phone.StartAtLogin();
+            var button = page.FindByName<Button>("btnLogin");
 
             phone.OnMain(() => page.FindByName<Entry>("etyPassword").Text = "54321");
             phone.Click(button);
@@ -61,11 +55,7 @@ namespace SelvaLix.Tests
         public void A_read_the_unit_fails_shows_its_toast() => Phone.Run(async phone =>
         {
             phone.Unit.Failing.Add("getDate.php");
-            phone.Start(connected: "SOLSARA-9_0001");
-            phone.WaitFor("page: LoginPage");
-            var button = phone.OnMain(() => phone.App.MainPage.FindByName<Button>("btnLogin"));
-            phone.WaitUntil(() => button.IsEnabled);
-            phone.Click(button);
+            phone.Click(phone.StartAtLogin().FindByName<Button>("btnLogin"));
 
             phone.WaitFor("toast: Date could not be read from the unit.");
         });

@@ -84,13 +84,20 @@ namespace SelvaLix.Tests
 
         public CategoryPage Category => App._categoryPage;
 
-        /// <summary>Starts on the unit's hotspot, logs in as admin and waits for the settings to load.</summary>
-        public CategoryPage LogIn(string connected = "SOLSARA-9_0001")
+        /// <summary>Starts on the unit's hotspot and waits until the login page has read the unit.</summary>
+        public LoginPage StartAtLogin(string connected = "SOLSARA-9_0001")
         {
             Start(connected);
             WaitFor("page: LoginPage");
-            var login = OnMain(() => App.MainPage.FindByName<Button>("btnLogin"));
-            WaitUntil(() => login.IsEnabled);
+            var login = OnMain(() => (LoginPage)App.MainPage);
+            WaitUntil(() => login.FindByName<Button>("btnLogin").IsEnabled);
+            return login;
+        }
+
+        /// <summary>Starts on the unit's hotspot, logs in as admin and waits for the settings to load.</summary>
+        public CategoryPage LogIn(string connected = "SOLSARA-9_0001")
+        {
+            var login = StartAtLogin(connected).FindByName<Button>("btnLogin");
             OnMain(() => login.SendClicked());
             WaitFor("page: CategoryPage");
             WaitUntil(() => Category._LastDate != null);

@@ -34,9 +34,7 @@ namespace SelvaLix.Tests
         [Fact]
         public void The_units_info_gives_the_product_type_and_language() => Phone.Run(async phone =>
         {
-            phone.Start(connected: "SOLSARA-9_0001");
-            phone.WaitFor("page: LoginPage");
-            phone.WaitFor("loading hidden");
+            phone.StartAtLogin();
             (App.MProduct, App.MType, App.MLang) Classify(string product, string version, string serial) => phone.OnMain(() =>
             {
                 phone.App.SetInitInfo(new InitInfoViewModel { ProductName = product, Version = version, SerialNumber = serial });
@@ -71,21 +69,15 @@ namespace SelvaLix.Tests
             var files = Phone.NewFolder();
             Phone.Run(async phone =>
             {
-                phone.Start(connected: "SOLSARA-9_0001");
-                phone.WaitFor("page: LoginPage");
-                var button = phone.OnMain(() => phone.App.MainPage.FindByName<Button>("btnLogin"));
-                phone.WaitUntil(() => button.IsEnabled);
-                phone.OnMain(() => phone.App.MainPage.FindByName<Picker>("pickerLanguage").SelectedIndex = 3);
-                phone.Click(button);
+                var login = phone.StartAtLogin();
+                phone.OnMain(() => login.FindByName<Picker>("pickerLanguage").SelectedIndex = 3);
+                phone.Click(login.FindByName<Button>("btnLogin"));
                 phone.WaitFor("page: CategoryPage");
             }, files);
             Phone.Run(async phone =>
             {
-                phone.Start(connected: "SOLSARA-9_0001");
-                phone.WaitFor("page: LoginPage");
-                var picker = phone.OnMain(() => phone.App.MainPage.FindByName<Picker>("pickerLanguage"));
-                phone.WaitUntil(() => phone.App.MainPage.FindByName<Button>("btnLogin").IsEnabled);
-                Assert.Equal(3, phone.OnMain(() => picker.SelectedIndex));
+                var login = phone.StartAtLogin();
+                Assert.Equal(3, phone.OnMain(() => login.FindByName<Picker>("pickerLanguage").SelectedIndex));
                 Assert.Equal("ja", Resx.AppResources.Culture.Name);
             }, files);
         }

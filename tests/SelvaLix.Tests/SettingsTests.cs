@@ -60,11 +60,16 @@ namespace SelvaLix.Tests
         public void ETC_changes_are_kept_and_mark_the_category_modified_until_set_back() => Phone.Run(async phone =>
         {
             var category = phone.LogIn();
-            var etc = phone.OpenCategory<ETCPage>(5);
-            phone.OnMain(() => etc.FindByName<Picker>("pickerSpeedUnit").SelectedIndex = 1);
-            phone.OnMain(() => etc.FindByName<Picker>("pickerVideoOutFormat").SelectedIndex = 1);
-            phone.OnMain(() => etc.FindByName<Picker>("pickerVoiceGuideLanguage").SelectedIndex = 5);
-            phone.Toggle(phone.OnMain(() => etc.FindByName<MSwitchCell>("switchIndicatorBuzzer")), false);
+            void Choose(int speedUnit, int videoFormat, int language, bool buzzer)
+            {
+                var etc = phone.OpenCategory<ETCPage>(5);
+                phone.OnMain(() => etc.FindByName<Picker>("pickerSpeedUnit").SelectedIndex = speedUnit);
+                phone.OnMain(() => etc.FindByName<Picker>("pickerVideoOutFormat").SelectedIndex = videoFormat);
+                phone.OnMain(() => etc.FindByName<Picker>("pickerVoiceGuideLanguage").SelectedIndex = language);
+                phone.Toggle(phone.OnMain(() => etc.FindByName<MSwitchCell>("switchIndicatorBuzzer")), buzzer);
+            }
+
+            Choose(1, 1, 5, false);
             var setting = category._Settings.Setting.ETC;
             Assert.Equal((2, 2, "he", false), (setting.SpeedUnit, setting.VideoOutputFormat, setting.Language, setting.IndicatorSpeaker));
 
@@ -73,11 +78,7 @@ namespace SelvaLix.Tests
             phone.WaitFor("page: CategoryPage");
             Assert.Equal("Yellow", Colour());
 
-            etc = phone.OpenCategory<ETCPage>(5);
-            phone.OnMain(() => etc.FindByName<Picker>("pickerSpeedUnit").SelectedIndex = 0);
-            phone.OnMain(() => etc.FindByName<Picker>("pickerVideoOutFormat").SelectedIndex = 0);
-            phone.OnMain(() => etc.FindByName<Picker>("pickerVoiceGuideLanguage").SelectedIndex = 0);
-            phone.Toggle(phone.OnMain(() => etc.FindByName<MSwitchCell>("switchIndicatorBuzzer")), true);
+            Choose(0, 0, 0, true);
             phone.Back();
             phone.WaitFor("page: CategoryPage");
             Assert.Equal("Red", Colour());

@@ -7,14 +7,20 @@ namespace SelvaLix.Tests
 {
     public class VehicleTests
     {
-        [Fact]
-        public void The_GPIO_tab_keeps_valid_factors_and_switches_and_sends_them_on_return() => Phone.Run(async phone =>
+        /// <summary>Opens the vehicle page's type (deepVehicleInfoType) or test (deepVehicleInfoTest) page.</summary>
+        static T Open<T>(Phone phone, string cell) where T : Page
         {
             phone.LogIn();
             var vehicle = phone.OpenCategory<VehiclePage>(0);
-            phone.Tap(phone.OnMain(() => vehicle.FindByName<DeepCell>("deepVehicleInfoType")));
-            phone.WaitFor("page: VehicleInfoTypePage");
-            var type = phone.Current<VehicleInfoTypePage>();
+            phone.Tap(phone.OnMain(() => vehicle.FindByName<DeepCell>(cell)));
+            phone.WaitFor("page: " + typeof(T).Name);
+            return phone.Current<T>();
+        }
+
+        [Fact]
+        public void The_GPIO_tab_keeps_valid_factors_and_switches_and_sends_them_on_return() => Phone.Run(async phone =>
+        {
+            var type = Open<VehicleInfoTypePage>(phone, "deepVehicleInfoType");
 
             phone.OnMain(() => type.CurrentPage = type.Children[1]);
             var speedFactor = phone.OnMain(() => type.FindByName<EntryCell>("entryAnalogSpeedFactor"));
@@ -39,17 +45,14 @@ namespace SelvaLix.Tests
             var info = Path.Combine(folder, "MDASinfo_01.DAT");
             File.WriteAllText(notes, "speed=1");
             File.WriteAllText(info, "speed=1");
-            phone.LogIn();
-            var vehicle = phone.OpenCategory<VehiclePage>(0);
-            phone.Tap(phone.OnMain(() => vehicle.FindByName<DeepCell>("deepVehicleInfoType")));
-            phone.WaitFor("page: VehicleInfoTypePage");
-            var type = phone.Current<VehicleInfoTypePage>();
+            var type = Open<VehicleInfoTypePage>(phone, "deepVehicleInfoType");
 
-            phone.Click(phone.OnMain(() => ((StackLayout)((ContentPage)type.Children[0]).Content).Children.OfType<Button>().Single()));
+            var select = phone.OnMain(() => ((StackLayout)((ContentPage)type.Children[0]).Content).Children.OfType<Button>().Single());
+            phone.Click(select);
             phone.Answer("file pick", notes);
             phone.Answer("alert: OK | This is not a vehicle information file (mdasinfo*.dat).", "accept");
 
-            phone.Click(phone.OnMain(() => ((StackLayout)((ContentPage)type.Children[0]).Content).Children.OfType<Button>().Single()));
+            phone.Click(select);
             phone.Answer("file pick", info);
             phone.WaitUntil(() => type.FindByName<Label>("labelFilePath").Text == info);
             phone.Back();
@@ -62,11 +65,7 @@ namespace SelvaLix.Tests
         [Fact]
         public void The_test_page_shows_the_factors_and_live_data_and_a_calibration_reaches_the_unit() => Phone.Run(async phone =>
         {
-            phone.LogIn();
-            var vehicle = phone.OpenCategory<VehiclePage>(0);
-            phone.Tap(phone.OnMain(() => vehicle.FindByName<DeepCell>("deepVehicleInfoTest")));
-            phone.WaitFor("page: VehicleInfoTestPage");
-            var test = phone.Current<VehicleInfoTestPage>();
+            var test = Open<VehicleInfoTestPage>(phone, "deepVehicleInfoTest");
             string Text(string label) => phone.OnMain(() => test.FindByName<Label>(label).Text);
 
             phone.WaitUntil(() => Text("labelTestRPM") == "1000");

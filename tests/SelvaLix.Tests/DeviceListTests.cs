@@ -33,5 +33,20 @@ namespace SelvaLix.Tests
             Assert.Equal("SOLSARA-9_0001", WiFi.Connected);
             Assert.Equal(0, WiFi.Configured.Single().NetworkId);
         });
+
+        [Fact]
+        public void Joining_over_a_weak_link_warns_and_closes() => Phone.Run(async phone =>
+        {
+            WiFi.LinkSpeed = 6;
+            phone.Start(null, "SOLSARA-5P_0002");
+            phone.WaitFor("page: SOLSARAListPage");
+            var list = phone.OnMain(() => phone.App.MainPage.FindByName<ListView>("listViewSOLSARA"));
+            phone.WaitUntil(() => list.ItemsSource != null);
+
+            phone.TapRow(list, 0);
+            phone.Answer("alert: Connect to this unit?", "accept");
+            phone.Answer("alert: Problem Connecting | The Wi-Fi link to the unit is too weak.", "accept");
+            Assert.True(phone.Closed);
+        });
     }
 }

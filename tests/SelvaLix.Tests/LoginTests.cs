@@ -38,6 +38,15 @@ namespace SelvaLix.Tests
         });
 
         [Fact]
+        public void A_unit_that_does_not_answer_is_reported_and_the_app_closes() => Phone.Run(async phone =>
+        {
+            phone.Unit.Failing.Add("getInitInfo.php");
+            phone.Start(connected: "SOLSARA-9_0001");
+            phone.Answer("alert: OK | The unit's information could not be read.", "accept");
+            Assert.True(phone.Closed);
+        });
+
+        [Fact]
         public void After_login_the_settings_page_holds_what_the_unit_reports_and_refreshes_it() => Phone.Run(async phone =>
         {
             var category = phone.LogIn();

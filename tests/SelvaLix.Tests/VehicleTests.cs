@@ -18,7 +18,7 @@ namespace SelvaLix.Tests
         }
 
         [Fact]
-        public void The_GPIO_tab_keeps_valid_factors_and_switches_and_sends_them_on_return() => Phone.Run(async phone =>
+        public void The_GPIO_and_GPS_tabs_keep_valid_factors_and_switches_and_send_them_on_return() => Phone.Run(async phone =>
         {
             var type = Open<VehicleInfoTypePage>(phone, "deepVehicleInfoType");
 
@@ -35,6 +35,16 @@ namespace SelvaLix.Tests
             Assert.Equal(20000, (int)gpio["AnalogSpeedFactor"]);
             Assert.False((bool)gpio["AnalogLeftTurnSignalPolarity"]);
             Assert.True((bool)gpio["AnalogRightTurnSignalPolarity"]);
+
+            phone.Tap(phone.OnMain(() => phone.Current<VehiclePage>().FindByName<DeepCell>("deepVehicleInfoType")));
+            phone.WaitFor("page: VehicleInfoTypePage");
+            type = phone.Current<VehicleInfoTypePage>();
+            phone.OnMain(() => type.CurrentPage = type.Children[2]);
+            phone.Toggle(phone.OnMain(() => type.FindByName<MSwitchCell>("switchGPSBrakeSignalPolarity")), false);
+            phone.Back();
+            phone.WaitFor("toast: GPS settings sent to the unit.");
+            Assert.False((bool)phone.Unit.State["GPS"]["GPSBrakeSignalPolarity"]);
+            Assert.Equal(5000, (int)phone.Unit.State["GPS"]["GPSRPMFactor"]);
         });
 
         [Fact]

@@ -141,8 +141,8 @@ namespace Xamarin.Forms.Platform.Android
 
         static IEnumerable<Page> Shown(Page page)
         {
-            if (page is MasterDetailPage masterDetail)
-                return new[] { masterDetail.Master, masterDetail.Detail }.Where(p => p != null);
+            if (page is FlyoutPage flyout)
+                return new[] { flyout.Flyout, flyout.Detail }.Where(p => p != null);
             if (page is IPageContainer<Page> container && container.CurrentPage != null)
                 return new[] { container.CurrentPage };
             return Enumerable.Empty<Page>();

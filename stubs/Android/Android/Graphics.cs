@@ -17,9 +17,6 @@ namespace Android.Graphics
     {
         public int Width { get; internal set; }
         public int Height { get; internal set; }
-        public bool IsRecycled { get; private set; }
-
-        public override void Dispose() => IsRecycled = true;
     }
 
     public static class BitmapFactory

@@ -53,7 +53,5 @@ namespace StandIn
             Show("answer: " + (answer ?? "(cancel)"));
             question.SetResult(answer);
         }
-
-        public static bool Has(string start) => Lines.Any(l => l.StartsWith(start, StringComparison.Ordinal));
     }
 }

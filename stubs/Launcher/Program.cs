@@ -16,15 +16,7 @@ string Setting(string name) => Array.IndexOf(args, name) is var i && i >= 0 && i
 var unit = await SelvaLix.Unit.Program.StartAsync(args);
 HttpClient.DefaultProxy = WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + unit.Port);
 
-var level = -40;
-foreach (var ssid in (Setting("--in-range") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
-    WiFi.AddInRange(ssid, $"02:00:00:00:00:{WiFi.InRange.Count:x2}", level -= 10);
-if (Setting("--connected") is string connected)
-{
-    if (!WiFi.InRange.Any(ap => ap.Ssid == connected))
-        WiFi.AddInRange(connected, $"02:00:00:00:00:{WiFi.InRange.Count:x2}", -45);
-    WiFi.Join(connected);
-}
+WiFi.SetUp(Setting("--connected"), (Setting("--in-range") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries));
 
 var files = Setting("--files") ?? Path.Combine(Path.GetTempPath(), "selvalix", "files");
 Launcher.Start(typeof(SelvaLix.Droid.MainActivity).Assembly, files);

@@ -8,7 +8,7 @@ namespace SelvaLix.Tests
     public class MenuTests
     {
         /// <summary>The side menu's buttons: 0 firmware update, 1 factory reset, 2 presets.</summary>
-        static Button MenuButton(Phone phone, int index) =>
+        internal static Button MenuButton(Phone phone, int index) =>
             phone.OnMain(() => ((StackLayout)((ContentPage)App.RootPage.Master).Content).Children.OfType<Button>().ElementAt(index));
 
         [Fact]

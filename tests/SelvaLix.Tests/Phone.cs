@@ -70,13 +70,7 @@ namespace SelvaLix.Tests
         /// <summary>Starts the app with the phone on the given network (or on none) and the others in range.</summary>
         public void Start(string connected = null, params string[] inRange)
         {
-            foreach (var ssid in inRange)
-                WiFi.AddInRange(ssid, $"02:00:00:00:00:{WiFi.InRange.Count:x2}", -50);
-            if (connected != null)
-            {
-                WiFi.AddInRange(connected, $"02:00:00:00:00:{WiFi.InRange.Count:x2}", -45);
-                WiFi.Join(connected);
-            }
+            WiFi.SetUp(connected, inRange);
             Launcher.Start(typeof(SelvaLix.Droid.MainActivity).Assembly, Files);
         }
 

@@ -55,7 +55,7 @@ namespace SelvaLix.Tests
             File.WriteAllText(Path.Combine(phone.Files, "md@$3_Drive.txt"), "{}${}");
             File.WriteAllText(Path.Combine(phone.Files, "md@$7_Other.txt"), "{}${}");
             phone.LogIn();
-            phone.Click(phone.OnMain(() => ((StackLayout)((ContentPage)App.RootPage.Master).Content).Children.OfType<Button>().Last()));
+            phone.Click(MenuTests.MenuButton(phone, 2));
             phone.WaitFor("page: PresetPage");
             var presets = phone.Current<Pages.PresetPage>();
             var slots = phone.OnMain(() => ((System.Collections.Generic.IEnumerable<PresetViewModel>)presets.FindByName<ListView>("lstRreset").ItemsSource)

@@ -27,6 +27,15 @@ namespace StandIn
             InRange.Add(new ScanResult { Ssid = ssid, Bssid = bssid, Level = level });
         }
 
+        /// <summary>The phone as it starts: these networks in range, and on the connected one (or on none).</summary>
+        public static void SetUp(string connected, IEnumerable<string> inRange)
+        {
+            foreach (var ssid in inRange.Concat(connected == null ? new string[0] : new[] { connected }).Distinct())
+                AddInRange(ssid, $"02:00:00:00:00:{InRange.Count:x2}", -45 - 5 * InRange.Count);
+            if (connected != null)
+                Join(connected);
+        }
+
         /// <summary>The phone joined this network before: it is configured and connected.</summary>
         public static void Join(string ssid)
         {

@@ -11,7 +11,7 @@ using System.Net;
 using System.Net.Http;
 using StandIn;
 
-string Setting(string name) => Array.IndexOf(args, name) is var i && i >= 0 && i + 1 < args.Length ? args[i + 1] : null;
+string Setting(string name) => SelvaLix.Unit.Program.Setting(args, name);
 
 var unit = await SelvaLix.Unit.Program.StartAsync(args);
 HttpClient.DefaultProxy = WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + unit.Port);

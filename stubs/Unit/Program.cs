@@ -13,10 +13,14 @@ namespace SelvaLix.Unit
             await unit.Stopped;
         }
 
+        /// <summary>The value given after the setting's name in args, or null.</summary>
+        public static string Setting(string[] args, string name) =>
+            Array.IndexOf(args, name) is var i && i >= 0 && i + 1 < args.Length ? args[i + 1] : null;
+
         /// <summary>Starts a unit with the settings given in args.</summary>
         public static async Task<Unit> StartAsync(string[] args)
         {
-            string Setting(string name) => Array.IndexOf(args, name) is var i && i >= 0 && i + 1 < args.Length ? args[i + 1] : null;
+            string Setting(string name) => Program.Setting(args, name);
 
             var defaults = Unit.LoadDefaults(Setting("--defaults"));
             var info = defaults["InitInfo"];

@@ -180,7 +180,7 @@ namespace SelvaLix.Unit
                         State["CameraReversed"] = !State["CameraReversed"].GetValue<bool>();
                         return true;
                     case "init.php":
-                        State = (JsonObject)_defaults.DeepClone();
+                        Reset();
                         return true;
                 }
             }

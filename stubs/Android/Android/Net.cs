@@ -106,7 +106,7 @@ namespace Android.Net.Wifi
         {
             var enabled = WiFi.Configured.FirstOrDefault(c => c.Enabled);
             if (enabled != null)
-                WiFi.Reconnect(enabled.NetworkId);
+                WiFi.Reconnect(enabled);
             return true;
         }
 

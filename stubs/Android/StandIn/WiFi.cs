@@ -76,11 +76,10 @@ namespace StandIn
             return true;
         }
 
-        /// <summary>Joins the enabled configured network when it is in range.</summary>
-        public static void Reconnect(int networkId)
+        /// <summary>Joins the configured network when it is in range.</summary>
+        public static void Reconnect(WifiConfiguration config)
         {
-            var config = Configured.FirstOrDefault(c => c.NetworkId == networkId);
-            var inRange = config == null ? null : InRange.FirstOrDefault(ap => Quote(ap.Ssid) == config.Ssid);
+            var inRange = InRange.FirstOrDefault(ap => Quote(ap.Ssid) == config.Ssid);
             if (Enabled && inRange != null)
                 SetConnected(inRange.Ssid);
         }

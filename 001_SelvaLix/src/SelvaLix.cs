@@ -219,9 +219,8 @@ namespace SelvaLix
             // Result is not copied, so a clone always starts with Result false.
             DateModel p = new DateModel();
 
-            // Date is copied through its own Clone, so a null Date throws NullReferenceException
-            // here, although Equal below accepts a null Date.
-            p.Date = Date.Clone();
+            // A null Date (a failed read) clones to a null Date, as Equal below accepts.
+            p.Date = Date?.Clone();
 
             return p;
         }

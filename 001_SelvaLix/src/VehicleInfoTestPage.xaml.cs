@@ -201,9 +201,11 @@ namespace SelvaLix
 		{
 			// 校正開始をサーバへ要求
 			App app = (App)Application.Current;
-			// Unlike speed calibration, this does not re-read the RPM factor, so labelRPMFactor
-			// keeps its old value until the page appears again.
 			await app._restServer.setAsyncVehicleModify(RESTService.VehicleModifyType.RPM,RESTService.VehicleModifyItem.SetAdjust);
+
+			// 最新の倍率をサーバから取得
+			int rpm = await app._restServer.getAsyncFactor(RESTService.FactorType.RPM);
+			labelRPMFactor.Text = rpm.ToString();
 		}
 	} //class
 } //namespace

@@ -186,7 +186,7 @@ namespace SelvaLix.Droid
                 if (moveY == 0)
                     return false;
 
-                _touchMove += (moveY / 5);
+                _touchMove = (moveY / 5);
                 // Movements under 1 unit return early and keep the start point, so the next Move
                 // measures from the original touch.
                 if (_touchMove < 1 && _touchMove > -1) return false;

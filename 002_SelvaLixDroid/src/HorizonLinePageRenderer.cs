@@ -194,7 +194,7 @@ namespace SelvaLix.Droid
                 }
                 // Five pixels of vertical drag make one horizon step; a 12-pixel move gives 2.4,
                 // applied as 2, and the fraction is dropped.
-                _touchMove += (fDelta_y) / 5;
+                _touchMove = (fDelta_y) / 5;
                 if (_touchMove < 1.0f && _touchMove > -1.0f)
                 {
                     return false;

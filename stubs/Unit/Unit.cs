@@ -1,4 +1,4 @@
-// Stand-in for the SOLSARA unit (see device-contract.md). It keeps the unit's state in memory,
+// Stand-in for the SOLSARA unit (see the README). It keeps the unit's state in memory,
 // starting from defaults (defaults.json, which settings can change); reads return that state,
 // writes change it, and a body that does not parse is a failure. It listens on 127.0.0.1 and
 // answers the requests that come to it as an HTTP proxy (request line http://10.0.1.1/...),

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Threading;
 using Android.Graphics.Drawables;
@@ -83,24 +84,29 @@ namespace SelvaLix.Tests
             phone.WaitUntil(() => Frames(phone, "image_rear.jpg") >= 2);
         });
 
-        static void Drag(Phone phone, Page page, float fromY, float toY)
+        /// <summary>A drag from fromY to toY in moves of at most perMove pixels each.</summary>
+        static void Drag(Phone phone, Page page, float fromY, float toY, float perMove)
         {
             var renderer = phone.OnMain(() => Platform.GetRenderer(page));
             phone.OnMain(() => renderer.OnTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 10, fromY, 0)));
-            phone.OnMain(() => renderer.OnTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Move, 10, toY, 0)));
+            for (var y = fromY; y != toY;)
+            {
+                y += Math.Clamp(toY - y, -perMove, perMove);
+                phone.OnMain(() => renderer.OnTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Move, 10, y, 0)));
+            }
             phone.OnMain(() => renderer.OnTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 10, toY, 0)));
         }
 
         /// <summary>A line page: drags (from, to, value shown) move its line; on return the value is kept.</summary>
-        static void EditLine<T>(Phone phone, string cell, int textId, int start, params (float from, float to, int shown)[] drags) where T : Page
+        static void EditLine<T>(Phone phone, string cell, int textId, int start, params (float from, float to, float perMove, int shown)[] drags) where T : Page
         {
             var camera = OpenCamera(phone);
             var page = Push<T>(phone, camera, cell);
             var text = phone.OnMain(() => Platform.GetRenderer(page).FindViewById<Android.Widget.TextView>(textId));
             Assert.Equal($" {start} ", text.Text);
-            foreach (var (from, to, shown) in drags)
+            foreach (var (from, to, perMove, shown) in drags)
             {
-                Drag(phone, page, from, to);
+                Drag(phone, page, from, to, perMove);
                 Assert.Equal($" {shown} ", text.Text);
             }
 
@@ -110,16 +116,16 @@ namespace SelvaLix.Tests
         }
 
         [Fact]
-        public void A_drag_moves_the_horizon_line_a_step_per_5_pixels_within_range_and_it_is_kept_on_return() => Phone.Run(async phone =>
+        public void A_drag_moves_the_horizon_line_a_step_per_5_pixels_within_range_also_in_1_pixel_moves_and_it_is_kept_on_return() => Phone.Run(async phone =>
         {
-            EditLine<HorizonLinePage>(phone, "deepHorizonLine", Resource.Id.idTextView, 110, (100, 125, 115), (100, 600, 128));
+            EditLine<HorizonLinePage>(phone, "deepHorizonLine", Resource.Id.idTextView, 110, (100, 125, 25, 115), (300, 310, 1, 117), (100, 600, 500, 128));
             Assert.Equal(128, phone.Category._Settings.SOLSARA.VanishLine);
         });
 
         [Fact]
         public void A_drag_moves_the_hood_line_down_to_160_and_it_is_kept_on_return() => Phone.Run(async phone =>
         {
-            EditLine<HoodLinePage>(phone, "deepHoodLine", Resource.Id.txtView, 200, (500, 300, 160));
+            EditLine<HoodLinePage>(phone, "deepHoodLine", Resource.Id.txtView, 200, (500, 300, 200, 160));
             Assert.Equal(160, phone.Category._Settings.SOLSARA.HoodLine);
         });
     }

@@ -61,12 +61,17 @@ namespace SelvaLix.Tests
         });
 
         [Fact]
-        public void A_read_the_unit_fails_shows_its_toast() => Phone.Run(async phone =>
+        public void A_read_the_unit_fails_shows_its_toast_also_on_a_refresh_and_the_app_keeps_running() => Phone.Run(async phone =>
         {
             phone.Unit.Failing.Add("getDate.php");
             phone.Click(phone.StartAtLogin().FindByName<Button>("btnLogin"));
 
             phone.WaitFor("toast: Date could not be read from the unit.");
+            phone.WaitUntil(() => phone.Category?._CameraInfo != null);
+            var list = phone.OnMain(() => phone.Category.FindByName<ListView>("lstCategory"));
+            phone.OnMain(() => ((IListViewController)list).SendRefreshing());
+            phone.WaitFor("toast: Date could not be read from the unit.");
+            phone.WaitUntil(() => !list.IsRefreshing);
         });
     }
 }

@@ -85,6 +85,10 @@ namespace SelvaLix.Tests
 
             phone.Click(phone.OnMain(() => test.FindByName<Button>("buttonTestSpeedCalibration")));
             phone.WaitUntil(() => Text("labelSpeedFactor") == "4000");
+            phone.Unit.State["VehicleData"]["RPM"] = 2000;
+            phone.WaitUntil(() => Text("labelTestRPM") == "2000");
+            phone.Click(phone.OnMain(() => test.FindByName<Button>("buttonTestRPMCalibration")));
+            phone.WaitUntil(() => Text("labelRPMFactor") == "2500");
             phone.Click(phone.OnMain(() => test.FindByName<Button>("buttonTestLeftSignalCalibration")));
             phone.WaitUntil(() => Text("labelTestLeftSignal") == "on");
         });

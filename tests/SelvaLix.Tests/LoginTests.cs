@@ -64,11 +64,10 @@ namespace SelvaLix.Tests
         public void A_read_the_unit_fails_shows_its_toast_also_on_a_refresh_and_the_app_keeps_running() => Phone.Run(async phone =>
         {
             phone.Unit.Failing.Add("getDate.php");
-            phone.Click(phone.StartAtLogin().FindByName<Button>("btnLogin"));
+            var category = phone.LogIn();
 
             phone.WaitFor("toast: Date could not be read from the unit.");
-            phone.WaitUntil(() => phone.Category?._CameraInfo != null);
-            var list = phone.OnMain(() => phone.Category.FindByName<ListView>("lstCategory"));
+            var list = phone.OnMain(() => category.FindByName<ListView>("lstCategory"));
             phone.OnMain(() => ((IListViewController)list).SendRefreshing());
             phone.WaitFor("toast: Date could not be read from the unit.");
             phone.WaitUntil(() => !list.IsRefreshing);

@@ -15,8 +15,8 @@ namespace SelvaLix
         public ADASPage(ref SettingsSOLSARA solsaraSetting)
         {
             // Init starts the sound-info fetch without awaiting it. The task is kept in
-            // _initalTask, but the sound handlers never wait on it, so a preview chosen before the
-            // fetch completes reads a null _soundType.
+            // _initalTask; a sound chosen before the fetch completes, or after it failed, is
+            // stored without a preview.
             InitializeComponent();
             _initalTask = Init();
             // The ref parameter is copied into a field. Handlers mutate the shared SettingsSOLSARA
@@ -109,7 +109,7 @@ namespace SelvaLix
         void pickerLDWSound_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             _settingSOLSARA.LDW.SoundType = pickerLDWSound.SelectedIndex + 1;
-            if (_bIsLoad)
+            if (_bIsLoad && _soundType?.LDW != null)
             {
                 // Sound types 1 to 3 map to Type1 to Type3 of the fetched sound info, matching the
                 // three picker items "Type 1" to "Type 3". Adding a fourth item needs another
@@ -153,7 +153,7 @@ namespace SelvaLix
             // Same pattern as the LDW sound handler: store the 1-based type, then preview it only
             // after load.
             _settingSOLSARA.FCW.SoundType = pickerFCWSound.SelectedIndex + 1;
-            if (_bIsLoad)
+            if (_bIsLoad && _soundType?.FCW != null)
             {
                 if (_settingSOLSARA.FCW.SoundType == 1)
                     DependencyService.Get<IAudio>().PlayMp3File(_soundType.FCW.Type1);
@@ -193,7 +193,7 @@ namespace SelvaLix
         {
             // Same pattern as the LDW sound handler, using the PCW entries of the sound info.
             _settingSOLSARA.PCW.SoundType = pickerPCWSound.SelectedIndex + 1;
-            if (_bIsLoad)
+            if (_bIsLoad && _soundType?.PCW != null)
             {
                 if (_settingSOLSARA.PCW.SoundType == 1)
                     DependencyService.Get<IAudio>().PlayMp3File(_soundType.PCW.Type1);

@@ -338,11 +338,11 @@ namespace SelvaLix
         private Boolean _bLoading = false;
         public void Hideload()
         {
-            // _bLoading is never cleared, so after the first Showload every Hideload calls
-            // HideLoading.
+            // Cleared here, so each Showload is hidden once.
             if(_bLoading)
             {
                 UserDialogs.Instance.HideLoading();              
+                _bLoading = false;
             }
         }
 

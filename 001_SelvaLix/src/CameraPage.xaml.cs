@@ -275,8 +275,14 @@ namespace SelvaLix
 		public void OnPopped(object sender, EventArgs args)
 		{
 			NavigationPage navi = (NavigationPage)sender;
-			// Popped fires for any page; only react when the pop returned to this page.
-			if (navi.CurrentPage != this) { return; }
+			// Popped fires for any page; only react when the pop returned to this page. On iOS a
+			// pop of this page itself ends its subscription.
+			if (navi.CurrentPage != this)
+			{
+				if (Device.RuntimePlatform == Device.iOS && ((NavigationEventArgs)args).Page == this)
+					App.NavigationPage.Popped -= OnPopped;
+				return;
+			}
 
 			App current = (App)Xamarin.Forms.Application.Current;
 

@@ -44,8 +44,8 @@ namespace SelvaLix
 			_category.Add (new CategoryViewModel () { ColorState = "Red", Name = AppResources.TitleEtc, Type = AppResources.CategoryPageEtcContent });
 			lstCategory.ItemsSource = _category;
 			// Init is started but not awaited, so _Settings, _GuideLines, _CameraInfo and _Date
-			// stay null until all four requests finish. A tap before then passes null references
-			// to the editors.
+			// stay null until all four requests finish. A tap waits for it before opening an
+			// editor.
 			_initalTask = Init ();
 
 		}
@@ -97,6 +97,7 @@ namespace SelvaLix
 		public async void lstCategory_ItemTapped (object sender, ItemTappedEventArgs e)
 		{
 			ListView view = (ListView)sender;
+			await _initalTask;
 
 			// The category is matched by its localized title, so these comparisons must use the
 			// same resource strings as the constructor.

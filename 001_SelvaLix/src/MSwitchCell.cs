@@ -12,7 +12,7 @@ namespace SelvaLix
             BindableProperty.Create("Text", typeof(string), typeof(MSwitchCell), default(string), BindingMode.OneWay, propertyChanged: OnLabelTextChanged);
 
 		public static readonly BindableProperty SwitchOnProperty =
-            BindableProperty.Create("On", typeof(bool), typeof(MSwitchCell), false, BindingMode.TwoWay);
+            BindableProperty.Create("On", typeof(bool), typeof(MSwitchCell), false, BindingMode.TwoWay, propertyChanged: OnSwitchOnChanged);
 
 		/// <summary>
 		/// Text goes through LabelTextProperty, so it can be bound.
@@ -24,13 +24,14 @@ namespace SelvaLix
 
 		public bool On
 		{
-            // Reads the Switch directly; SwitchOnProperty is never read or written, so bindings to
-            // it do not follow the toggle.
+            // Reads the Switch directly; SwitchOnProperty follows it, so bindings to it follow the
+            // toggle.
             get { return _switch.IsToggled; }
             set
             {
                 _switch.Toggled -= switcher_Toggled;
                 _switch.IsToggled = value;
+                SetValue(SwitchOnProperty, value);
                 // Toggled is detached while IsToggled is set, so OnChanged fires once here, not a
                 // second time through switcher_Toggled. The sender is the Switch, not the cell as
                 // in switcher_Toggled.
@@ -57,8 +58,15 @@ namespace SelvaLix
 
         private void switcher_Toggled(object sender, ToggledEventArgs e)
         {
-            OnPropertyChanged(nameof(On));
+            SetValue(SwitchOnProperty, e.Value);
             this.OnChanged?.Invoke(this, e);
+        }
+
+        static void OnSwitchOnChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            var cell = (MSwitchCell)bindable;
+            if (cell._switch.IsToggled != (bool)newValue)
+                cell.On = (bool)newValue;
         }
 
 		/// <summary>

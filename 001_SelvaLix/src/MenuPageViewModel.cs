@@ -107,7 +107,7 @@ namespace SelvaLix
 								var strVerArry = version.Split('.');
 								// Each version is packed as major*10000 + minor*100 + patch, so
 								// "1.2.3" becomes 10203. A part of 100 or more spills into the
-								// next field, and fewer than three parts throws.
+								// next field, and fewer than three parts throws (see the catch).
 								int iVer = Convert.ToInt32(strVerArry[0]) * 10000 + Convert.ToInt32(strVerArry[1]) * 100 + Convert.ToInt32(strVerArry[2]);
 								int iUploadVer = Convert.ToInt32(strArry[0]) * 10000 + Convert.ToInt32(strArry[1]) * 100 + Convert.ToInt32(strArry[2]);
 								// Only a strictly older file is refused; the same version may be
@@ -159,7 +159,10 @@ namespace SelvaLix
 					}
 				}
 			}
-			catch {}
+			catch {
+				// A version in the file name that is not three numbers is not a firmware file.
+				await Application.Current.MainPage.DisplayAlert(AppResources.PopupFWUpdate, AppResources.PopupMessage43 + "\n" + AppResources.PopupMessage15, AppResources.PopupOK);
+			}
 			return bRet;
 		}
 	}

@@ -241,11 +241,10 @@ namespace SelvaLix
             }
             catch (Exception ex)
             {
-
+                bRet = false;
             }
 
-            // Always returns true, whether or not a request failed, because the catch leaves the
-            // flag unchanged.
+            // False when any request failed or timed out.
             return bRet;
         }
 
@@ -275,10 +274,9 @@ namespace SelvaLix
                     content.EnsureSuccessStatusCode();
 
                     var decoded = content.Content.ReadAsStringAsync().Result;
-                    // If the body is the JSON literal null, DeserializeObject returns null and the
-                    // next line throws; the catch then sets Result on the null reference and that
-                    // exception escapes out of the awaited task.
-                    InitInfo = JsonConvert.DeserializeObject<InitInfoViewModel>(decoded);
+                    // An empty body (or the JSON literal null) counts as a failed read, so the
+                    // catch marks the initial instance and the caller gets Result false.
+                    InitInfo = JsonConvert.DeserializeObject<InitInfoViewModel>(decoded) ?? throw new JsonException("empty reply");
                     InitInfo.Result = true;
                 }
                 catch (Exception ex)
@@ -319,7 +317,7 @@ namespace SelvaLix
                     content.EnsureSuccessStatusCode();
 
                     var decoded = content.Content.ReadAsStringAsync().Result;
-                    resultDate = JsonConvert.DeserializeObject<DateModel>(decoded);
+                    resultDate = JsonConvert.DeserializeObject<DateModel>(decoded) ?? throw new JsonException("empty reply");
                     resultDate.Result = true;
                 }
                 catch (Exception ex)
@@ -359,7 +357,7 @@ namespace SelvaLix
                     content.EnsureSuccessStatusCode();
 
                     var decoded = content.Content.ReadAsStringAsync().Result;
-                    AllInfo = JsonConvert.DeserializeObject<SettingsViewModel>(decoded);
+                    AllInfo = JsonConvert.DeserializeObject<SettingsViewModel>(decoded) ?? throw new JsonException("empty reply");
                     AllInfo.Result = true;
                 }
                 catch (Exception ex)
@@ -380,7 +378,7 @@ namespace SelvaLix
         public async Task<VehicleDataViewModel> getAsyncVehicleData()
         {
             // This read shows no loading indicator and has no Result flag; on any error the caller
-            // gets a default-constructed instance that looks like empty data.
+            // gets null, so it keeps what it showed before.
             var vehicleData = new VehicleDataViewModel();
             try
             {
@@ -398,6 +396,7 @@ namespace SelvaLix
             }
             catch (Exception ex)
             {
+                vehicleData = null;
             }
 
             return vehicleData;
@@ -424,7 +423,7 @@ namespace SelvaLix
                     content.EnsureSuccessStatusCode();
 
                     var decoded = content.Content.ReadAsStringAsync().Result;
-                    guideLine = JsonConvert.DeserializeObject<GuideLineViewModel>(decoded);
+                    guideLine = JsonConvert.DeserializeObject<GuideLineViewModel>(decoded) ?? throw new JsonException("empty reply");
                     guideLine.Result = true;
                 }
                 catch (Exception ex)
@@ -452,7 +451,8 @@ namespace SelvaLix
 
             // The unit's clock is set from the phone's local time at the moment of saving, to
             // minute precision; seconds are not sent.
-            DateViewModel dateModel = new DateViewModel { Year = DateTime.Now.Year, Month = DateTime.Now.Month, Day = DateTime.Now.Day, Hour = DateTime.Now.Hour, Min = DateTime.Now.Minute };
+            DateTime now = DateTime.Now;
+            DateViewModel dateModel = new DateViewModel { Year = now.Year, Month = now.Month, Day = now.Day, Hour = now.Hour, Min = now.Minute };
             string setVehicleURL = _strServerURL + "setVehicleConfig.php";
             string setSolsaraDataURL = _strServerURL + "setSOLSARAConfig.php";
             string setSettingDataURL = _strServerURL + "setSetting.php";
@@ -835,7 +835,7 @@ namespace SelvaLix
                     content.EnsureSuccessStatusCode();
 
                     var decoded = content.Content.ReadAsStringAsync().Result;
-                    InitInfo = JsonConvert.DeserializeObject<CameraImageInfoViewModel>(decoded);
+                    InitInfo = JsonConvert.DeserializeObject<CameraImageInfoViewModel>(decoded) ?? throw new JsonException("empty reply");
                     InitInfo.Result = true;
                 }
                 catch (Exception ex)
@@ -885,7 +885,7 @@ namespace SelvaLix
                     var decoded = content.Content.ReadAsStringAsync().Result;
                     // There is no Result flag on this model, so a failed read is indistinguishable
                     // from an empty sound list.
-                    InitInfo = JsonConvert.DeserializeObject<SoundTypeInfoViewModel>(decoded);
+                    InitInfo = JsonConvert.DeserializeObject<SoundTypeInfoViewModel>(decoded) ?? throw new JsonException("empty reply");
                 }
                 catch (Exception ex)
                 {
@@ -929,7 +929,7 @@ namespace SelvaLix
                 content.EnsureSuccessStatusCode();
 
                 var decoded = content.Content.ReadAsStringAsync().Result;
-                factorInfo = JsonConvert.DeserializeObject<FactorViewModel>(decoded);
+                factorInfo = JsonConvert.DeserializeObject<FactorViewModel>(decoded) ?? throw new JsonException("empty reply");
             }
             catch (Exception ex)
             {

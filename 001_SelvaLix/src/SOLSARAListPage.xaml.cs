@@ -104,6 +104,8 @@ namespace SelvaLix
 						// closes instead of opening login.
 						if (DependencyService.Get<SOLSARANetwork>().GetCurrentLinkSpeed() >= 10)
 						{
+							// The login page replaces this one, so scans no longer reach it.
+							DependencyService.Get<SOLSARANetwork>().ScanChanged -= OnScanChanged;
 							app.ShowLoginPage();
 						}
 						else

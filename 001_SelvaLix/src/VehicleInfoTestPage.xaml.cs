@@ -9,6 +9,8 @@ namespace SelvaLix
 	{
 		// テストタイマー動作中フラグ
 		private bool _IsRunningTimer = false;
+		// 表示回数 (a timer runs only for the appearance that started it)
+		private int _appearance = 0;
 
 		public VehicleInfoTestPage()
 		{
@@ -21,6 +23,8 @@ namespace SelvaLix
 		protected override async void OnAppearing()
 		{
 			base.OnAppearing();
+			_IsRunningTimer = true;
+			int appearance = ++_appearance;
 
 			// 各種倍率を取得
 			App app = (App)Application.Current;
@@ -33,14 +37,14 @@ namespace SelvaLix
 
 			// リアルタイム更新用スレッドタイマーを起動
 			var _TimeSpan = TimeSpan.FromMilliseconds(1000);
-			// The flag is set only after both factor reads finish, so the live updates never start
+			// The timer starts only after both factor reads finish, so the live updates never start
 			// until the two factor labels are filled.
-			_IsRunningTimer = true;
 			Device.StartTimer(_TimeSpan, () =>
 			{
-				// Every tick checks this flag, so clearing it in OnDisappearing ends the timer at
-				// the next tick, up to one second later, by returning false.
-				if (! _IsRunningTimer)
+				// Every tick checks this flag, so clearing it in OnDisappearing (also while the
+				// factors are read) ends the timer at the next tick, up to one second later, by
+				// returning false; so does a later appearance, which starts its own timer.
+				if (! _IsRunningTimer || appearance != _appearance)
 				{
 					return false;
 				}

@@ -2,7 +2,8 @@
 // starting from defaults (defaults.json, which settings can change); reads return that state,
 // writes change it, and a body that does not parse is a failure. It listens on 127.0.0.1 and
 // answers the requests that come to it as an HTTP proxy (request line http://10.0.1.1/...),
-// so the app keeps its own addresses. Frames are a blank placeholder image.
+// so the app keeps its own addresses. Frames are a blank placeholder image, sounds an empty
+// one; a part of the state set to null is answered with an empty body.
 using System.Net;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Hosting.Server;
@@ -110,12 +111,18 @@ namespace SelvaLix.Unit
                 return;
             }
 
+            if (name.StartsWith("sound/") && !Failing.Contains(name))
+            {
+                context.Response.ContentType = "audio/mpeg";
+                return;
+            }
+
             string reply;
             if (Failing.Contains(name))
                 reply = null;
             else if (HttpMethods.IsGet(context.Request.Method) && Reads.TryGetValue(name, out var read))
                 lock (this)
-                    reply = read(State).ToJsonString();
+                    reply = read(State)?.ToJsonString() ?? "";
             else if (HttpMethods.IsPost(context.Request.Method))
                 reply = await Write(name, context.Request) ? Success : Failure;
             else

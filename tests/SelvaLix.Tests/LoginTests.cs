@@ -38,12 +38,35 @@ namespace SelvaLix.Tests
         });
 
         [Fact]
-        public void A_unit_that_does_not_answer_is_reported_and_the_app_closes() => Phone.Run(async phone =>
+        public void A_unit_that_does_not_answer_or_answers_nothing_is_reported_and_the_app_closes()
         {
-            phone.Unit.Failing.Add("getInitInfo.php");
-            phone.Start(connected: "SOLSARA-9_0001");
-            phone.Answer("alert: OK | The unit's information could not be read.", "accept");
-            Assert.True(phone.Closed);
+            Phone.Run(async phone =>
+            {
+                phone.Unit.Failing.Add("getInitInfo.php");
+                phone.Start(connected: "SOLSARA-9_0001");
+                phone.Answer("alert: OK | The unit's information could not be read.", "accept");
+                Assert.True(phone.Closed);
+            });
+            Phone.Run(async phone =>
+            {
+                phone.Unit.State["InitInfo"] = null;
+                phone.Start(connected: "SOLSARA-9_0001");
+                phone.Answer("alert: OK | The unit's information could not be read.", "accept");
+                Assert.True(phone.Closed);
+            });
+        }
+
+        [Fact]
+        public void A_category_tapped_while_the_unit_is_still_read_opens_once_it_has_been_read() => Phone.Run(async phone =>
+        {
+            var login = phone.StartAtLogin();
+            phone.OnMain(() =>
+            {
+                login.FindByName<Button>("btnLogin").SendClicked();
+                phone.Category.FindByName<ListView>("lstCategory").NotifyRowTapped(2, null);
+            });
+            phone.WaitFor("page: ADASPage");
+            Assert.NotNull(phone.Category._LastSettings);
         });
 
         [Fact]

@@ -82,6 +82,10 @@ namespace SelvaLix.Tests
             phone.Answer("prompt: Modify | Highway", "City");
             phone.WaitUntil(() => Title(0) == "City");
             Assert.Equal(new[] { "md@$1_City.txt" }, Directory.GetFiles(phone.Files, "md@$1*").Select(Path.GetFileName));
+            phone.Choose(Action(0, 0));
+            phone.Answer("alert: Save Preset", "accept");
+            phone.Answer("prompt: Save | ", null);
+            Assert.True(File.Exists(Path.Combine(phone.Files, "md@$1_City.txt")));
 
             phone.Unit.State["Config"]["Vehicle"]["CameraHeight"] = 150;
             phone.OnMain(() => ((IListViewController)category.FindByName<ListView>("lstCategory")).SendRefreshing());

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xunit;
 
@@ -91,6 +92,25 @@ namespace SelvaLix.Tests
             phone.WaitUntil(() => Text("labelRPMFactor") == "2500");
             phone.Click(phone.OnMain(() => test.FindByName<Button>("buttonTestLeftSignalCalibration")));
             phone.WaitUntil(() => Text("labelTestLeftSignal") == "on");
+
+            phone.Back();
+            phone.WaitFor("page: VehiclePage");
+            var vehicle = phone.Current<VehiclePage>();
+            phone.OnMain(() =>
+            {
+                phone.Tap(vehicle.FindByName<DeepCell>("deepVehicleInfoTest"));
+                phone.Back();
+            });
+            phone.WaitFor("page: VehiclePage");
+            await Task.Delay(2000);
+            int Reads()
+            {
+                lock (phone.Unit.Requests)
+                    return phone.Unit.Requests.Count(r => r == "GET getVehicleData.php");
+            }
+            var reads = Reads();
+            await Task.Delay(2500);
+            Assert.Equal(reads, Reads());
         });
     }
 }

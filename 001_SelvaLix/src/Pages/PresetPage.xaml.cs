@@ -120,15 +120,14 @@ namespace SelvaLix.Pages
                 // Load settings file
                 var texts = SFileManager.LoadTxt(item.Number.Substring(7) + "_" + item.Title);
                 // A stored preset is the vehicle info JSON, then '$', then the settings JSON, as
-                // written in PresetDialog. Part 0 is therefore the vehicle info and part 1 is the
-                // settings.
-                char[] delimiter = { '$' };
-                string[] splitData = texts.Split(delimiter);
+                // written in PresetDialog. The vehicle info is read up to its own end, so a '$'
+                // inside a value (a file path, say) is not taken for the separator.
+                var reader = new JsonTextReader(new System.IO.StringReader(texts));
 
                 // These fields hold the last loaded preset and are handed to the category page
                 // below.
-                _vehicleInfo = JsonConvert.DeserializeObject<VehicleInfoViewModel>(splitData[0]);
-                _settings = JsonConvert.DeserializeObject<SettingsViewModel>(splitData[1]);
+                _vehicleInfo = JsonSerializer.CreateDefault().Deserialize<VehicleInfoViewModel>(reader);
+                _settings = JsonConvert.DeserializeObject<SettingsViewModel>(texts.Substring(reader.LinePosition + 1));
 
                 // When the emulation destination is Lorvitra Connect file set reflects.
                 if (_vehicleInfo.Type == VehicleInfoViewModel.EmulatorType.LorvitraConnect)
@@ -197,9 +196,6 @@ namespace SelvaLix.Pages
             // Save the item.
             if (result)
             {
-                // Delete the target file.
-                SFileManager.DeleteTxt(obj.FileNumber + "_" + obj.Title);
-
                 // Display a dialog.
                 await PresetDialog(Resx.AppResources.PresetPageSave, obj);
             }
@@ -304,7 +300,8 @@ namespace SelvaLix.Pages
                     // PresetPageSave or PresetPageModify.
                     if (title == Resx.AppResources.PresetPageSave)
                     {
-                        // Save the new file.
+                        // Delete the target file only once a name is given, then save the new file.
+                        SFileManager.DeleteTxt(item.FileNumber + "_" + item.Title);
                         string name = number + "_" + result.Text;
                         // This produces the two JSON parts joined by '$', the form that
                         // lstPreset_ItemTapped splits apart.

@@ -7,8 +7,8 @@ using Android.Net;
 namespace SelvaLix.Droid
 {
     /// <summary>
-    /// Plays a sound file through a single MediaPlayer field. Each call replaces the previous
-    /// player without stopping or releasing it.
+    /// Plays a sound file through a single MediaPlayer field. Each call releases the previous
+    /// player first; a file that cannot be opened gives false.
     /// </summary>
     public class AudioService : IAudio
     {
@@ -18,14 +18,20 @@ namespace SelvaLix.Droid
 
         public bool PlayMp3File(string filePath)
         {
+            _mediaPlayer?.Release();
             _mediaPlayer = MediaPlayer.Create(Android.App.Application.Context, Android.Net.Uri.Parse(filePath));
+            if (_mediaPlayer == null)
+                return false;
             _mediaPlayer.Start();
             return true;
         }
 
         public bool PlayWavFile(string filePath)
         {
+            _mediaPlayer?.Release();
             _mediaPlayer = MediaPlayer.Create(Android.App.Application.Context, Android.Net.Uri.Parse(filePath));
+            if (_mediaPlayer == null)
+                return false;
             _mediaPlayer.Start();
             return true;
         }

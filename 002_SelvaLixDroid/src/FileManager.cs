@@ -76,13 +76,15 @@ namespace SelvaLix.Droid
         }
 
         /// <summary>
-        /// Reads the whole file as UTF-8. The stream is left open.
+        /// Reads the whole file as UTF-8.
         /// </summary>
         public string LoadFile(string path)
         {
             FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
             StreamReader sr = new StreamReader(fs, Encoding.UTF8, false);
             string msg = sr.ReadToEnd();
+            sr.Close();
+            fs.Close();
             return msg;
         }
 

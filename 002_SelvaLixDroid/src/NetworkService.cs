@@ -23,8 +23,8 @@ namespace SelvaLix.Droid
     public class NetworkService : SOLSARANetwork
     {
         /// <summary>
-        /// Set only after ConnectSOLSARA succeeds. While empty, GetCurrentSSID asks the live
-        /// connection instead.
+        /// Set only after ConnectSOLSARA succeeds and cleared by DisconnectSOLSARA. While empty,
+        /// GetCurrentSSID asks the live connection instead.
         /// </summary>
         private static string _strCurrentSSID = "";
         private static WifiManager _wifiManager = null;
@@ -150,10 +150,13 @@ namespace SelvaLix.Droid
             WiFiLists.Clear();
             if (_wifiManager != null)
             {
+                // A receiver still waiting for an earlier scan is unregistered first.
+                if (_wifiReceiver != null)
+                    thisActivity.UnregisterReceiver(_wifiReceiver);
                 _wifiReceiver = new WifiReceiver();
                 _wifiReceiver.ScanResultsAvailable += OnScanResultAvailable;
-                // A new receiver is registered on every call. It is unregistered only after its
-                // first result, in OnScanResultAvailable.
+                // A new receiver is registered on every call. It is unregistered after its first
+                // result, in OnScanResultAvailable, or by the next call.
                 thisActivity.RegisterReceiver(_wifiReceiver,
                     new IntentFilter("android.net.wifi.SCAN_RESULTS"));
                 _wifiManager.StartScan();
@@ -258,6 +261,7 @@ namespace SelvaLix.Droid
                 {
                     networkId = existingNetwork.NetworkId;
                     wifiManager.RemoveNetwork(networkId);
+                    _strCurrentSSID = "";
                     return true;
                 }
             }
@@ -290,6 +294,7 @@ namespace SelvaLix.Droid
             // are therefore not handled.
             OnScanChanged();
             MainActivity.Instance.UnregisterReceiver(_wifiReceiver);
+            _wifiReceiver = null;
         }
 
         private class WifiReceiver : BroadcastReceiver

@@ -28,6 +28,31 @@ namespace SelvaLix.Tests
         });
 
         [Fact]
+        public void A_sound_picker_plays_nothing_without_the_units_sound_list_or_with_a_sound_that_cannot_be_opened() => Phone.Run(async phone =>
+        {
+            phone.Unit.Failing.Add("getSOLSARASoundListForWiFi.php");
+            var category = phone.LogIn();
+            var adas = phone.OpenCategory<ADASPage>(2);
+            phone.WaitFor("loading hidden");
+            phone.OnMain(() => adas.FindByName<Picker>("pickerLDWSound").SelectedIndex = 1);
+            Assert.Equal(2, category._Settings.SOLSARA.LDW.SoundType);
+            phone.Back();
+            phone.WaitFor("page: CategoryPage");
+
+            phone.Unit.Failing.Clear();
+            phone.Unit.Failing.Add("sound/pcw3.mp3");
+            adas = phone.OpenCategory<ADASPage>(2);
+            var picker = phone.OnMain(() => adas.FindByName<Picker>("pickerPCWSound"));
+            phone.WaitFor("loading hidden");
+            phone.OnMain(() => picker.SelectedIndex = 1);
+            phone.WaitFor("sound: http://10.0.1.1/sound/pcw2.mp3");
+            phone.OnMain(() => picker.SelectedIndex = 2);
+            phone.OnMain(() => picker.SelectedIndex = 0);
+            phone.WaitFor("sound: http://10.0.1.1/sound/pcw1.mp3");
+            Assert.DoesNotContain("sound: http://10.0.1.1/sound/pcw3.mp3", StandIn.Screen.Lines);
+        });
+
+        [Fact]
         public void DVR_shows_the_units_date_and_its_switches_and_pickers_change_the_settings() => Phone.Run(async phone =>
         {
             var category = phone.LogIn();

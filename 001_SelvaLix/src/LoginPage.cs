@@ -56,9 +56,9 @@ namespace SelvaLix {
 
 			if (initInfo.Result) {
                 
-				// A product name shorter than seven characters makes Substring throw here; only a
-				// null name is caught by the first test.
-				if (initInfo.ProductName==null || !initInfo.ProductName.Substring (0, 7).Equals ("SOLSARA")) {
+				// A missing name, or one that does not begin with SOLSARA (a shorter one too), is
+				// refused.
+				if (initInfo.ProductName==null || !initInfo.ProductName.StartsWith ("SOLSARA")) {
 					await DisplayAlert (Resx.AppResources.PopupOK, Resx.AppResources.PopupMessage6, Resx.AppResources.PopupOK);
 					// Execution continues after Close, so the labels and handlers below still run
 					// for a rejected device.

@@ -38,7 +38,7 @@ namespace SelvaLix.Tests
         });
 
         [Fact]
-        public void A_unit_that_does_not_answer_or_answers_nothing_is_reported_and_the_app_closes()
+        public void A_unit_that_does_not_answer_answers_nothing_or_is_no_SOLSARA_unit_is_reported_and_the_app_closes()
         {
             Phone.Run(async phone =>
             {
@@ -52,6 +52,13 @@ namespace SelvaLix.Tests
                 phone.Unit.State["InitInfo"] = null;
                 phone.Start(connected: "SOLSARA-9_0001");
                 phone.Answer("alert: OK | The unit's information could not be read.", "accept");
+                Assert.True(phone.Closed);
+            });
+            Phone.Run(async phone =>
+            {
+                phone.Unit.State["InitInfo"]["ProductName"] = "CAM";
+                phone.Start(connected: "SOLSARA-9_0001");
+                phone.Answer("alert: OK | This device is not a SOLSARA unit.", "accept");
                 Assert.True(phone.Closed);
             });
         }

@@ -111,15 +111,14 @@ namespace SelvaLix.Unit
                 return;
             }
 
-            if (name.StartsWith("sound/") && !Failing.Contains(name))
+            string reply;
+            if (Failing.Contains(name))
+                reply = null;
+            else if (name.StartsWith("sound/"))
             {
                 context.Response.ContentType = "audio/mpeg";
                 return;
             }
-
-            string reply;
-            if (Failing.Contains(name))
-                reply = null;
             else if (HttpMethods.IsGet(context.Request.Method) && Reads.TryGetValue(name, out var read))
                 lock (this)
                     reply = read(State)?.ToJsonString() ?? "";

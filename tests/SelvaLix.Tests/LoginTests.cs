@@ -43,24 +43,26 @@ namespace SelvaLix.Tests
             Phone.Run(async phone =>
             {
                 phone.Unit.Failing.Add("getInitInfo.php");
-                phone.Start(connected: "SOLSARA-9_0001");
-                phone.Answer("alert: OK | The unit's information could not be read.", "accept");
-                Assert.True(phone.Closed);
+                StartAndRefuse(phone, "The unit's information could not be read.");
             });
             Phone.Run(async phone =>
             {
                 phone.Unit.State["InitInfo"] = null;
-                phone.Start(connected: "SOLSARA-9_0001");
-                phone.Answer("alert: OK | The unit's information could not be read.", "accept");
-                Assert.True(phone.Closed);
+                StartAndRefuse(phone, "The unit's information could not be read.");
             });
             Phone.Run(async phone =>
             {
                 phone.Unit.State["InitInfo"]["ProductName"] = "CAM";
-                phone.Start(connected: "SOLSARA-9_0001");
-                phone.Answer("alert: OK | This device is not a SOLSARA unit.", "accept");
-                Assert.True(phone.Closed);
+                StartAndRefuse(phone, "This device is not a SOLSARA unit.");
             });
+        }
+
+        /// <summary>Starts on the unit's hotspot and expects the login to show the message and close the app.</summary>
+        static void StartAndRefuse(Phone phone, string message)
+        {
+            phone.Start(connected: "SOLSARA-9_0001");
+            phone.Answer("alert: OK | " + message, "accept");
+            Assert.True(phone.Closed);
         }
 
         [Fact]

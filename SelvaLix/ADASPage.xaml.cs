@@ -10,15 +10,15 @@ namespace SelvaLix
         bool _bIsLoad;
         SettingsSOLSARA _settingSOLSARA;
         SoundTypeInfoViewModel _soundType;
-        readonly Task _initalTask;
+        readonly Task _initialTask;
 
         public ADASPage(ref SettingsSOLSARA solsaraSetting)
         {
             // Init starts the sound-info fetch without awaiting it. The task is kept in
-            // _initalTask; a sound chosen before the fetch completes, or after it failed, is
+            // _initialTask; a sound chosen before the fetch completes, or after it failed, is
             // stored without a preview.
             InitializeComponent();
-            _initalTask = Init();
+            _initialTask = Init();
             // The ref parameter is copied into a field. Handlers mutate the shared SettingsSOLSARA
             // object directly, so the caller sees every edit without an explicit save step.
             _settingSOLSARA = solsaraSetting;

@@ -77,7 +77,7 @@ namespace SelvaLix
             string[] langPath = SFileManager.GetFiles();
             // The first file found must have a name whose first five characters are "md@$0";
             // Substring(0,5) throws if the name is shorter than five characters.
-            if(langPath.Length > 0 && Path.GetFileNameWithoutExtension(langPath[0]).Substring(0,5) == "md@$" + 0)
+            if(langPath.Length > 0 && Path.GetFileNameWithoutExtension(langPath[0]).Substring(0,5) == SFileManager.HEADER + 0)
             {
                 string strLanguage = SFileManager.LoadTxt("0");
                 if(strLanguage != "")
@@ -85,7 +85,7 @@ namespace SelvaLix
                     // int.Parse throws on any non-numeric saved text, so the file must hold only
                     // the language index.
                     _language = int.Parse(strLanguage);
-                    new TranslateExtension().SetLanguge(_language);
+                    new TranslateExtension().SetLanguage(_language);
                 }                
             }            
 
@@ -194,13 +194,13 @@ namespace SelvaLix
 
                     // Convert.ToInt16 throws on non-numeric or out-of-range parts, so version
                     // parts must fit in a short.
-                    int ii = Convert.ToInt16(subver[0].ToString());
-                    int jj = Convert.ToInt16(subver[1].ToString());
-                    int kk = Convert.ToInt16(subver[2].ToString());
+                    int major = Convert.ToInt16(subver[0]);
+                    int minor = Convert.ToInt16(subver[1]);
+                    int patch = Convert.ToInt16(subver[2]);
 
                     // Versions at or above 0.3.52 count as the new model: 0.3.52 and 1.0.0 are
                     // new, 0.3.51 and 0.2.99 are old.
-                    if ((ii > 0) || (ii == 0 && (jj > 3 || (jj == 3 && kk >= 52))))
+                    if ((major > 0) || (major == 0 && (minor > 3 || (minor == 3 && patch >= 52))))
                     {
                         _MProduct = MProduct.M9_NEW;
                     }
@@ -217,36 +217,36 @@ namespace SelvaLix
             }            
 
            //type
-            byte flatForm = Convert.ToByte(_initInfo.SerialNumber.Substring(0, 2), 16);
-            if (flatForm == 0x90)
+            byte platform = Convert.ToByte(_initInfo.SerialNumber.Substring(0, 2), 16);
+            if (platform == 0x90)
             {
                 _MType = MType.M9_ADI;
             }
-            else if (flatForm == 0x91)
+            else if (platform == 0x91)
             {
                 _MType = MType.M9_KOREA;
             }
-            else if (flatForm == 0x92)
+            else if (platform == 0x92)
             {
                 _MType = MType.M9_CHINA;
             }
-            else if (flatForm == 0x93)
+            else if (platform == 0x93)
             {
                 _MType = MType.M9_ETC;
             }
-            else if (flatForm == 0x53)
+            else if (platform == 0x53)
             {
                 _MType = MType.M5P_KOREA;
             }
-            else if (flatForm == 0x54)
+            else if (platform == 0x54)
             {
                 _MType = MType.M5P_CLARION;
             }
-            else if (flatForm == 0x55)
+            else if (platform == 0x55)
             {
                 _MType = MType.M5P_CLARION_EXPORT;
             }
-            else if (flatForm == 0x56)
+            else if (platform == 0x56)
             {
                 _MType = MType.M5P_CHINA;
             }

@@ -19,7 +19,7 @@ namespace SelvaLix
 		bool _bIsLoadRearCamera;
 		bool _bIsLoadHorizonLine;
 		bool _bIsLoadHoodLine;
-        readonly Task _initalTask;
+        readonly Task _initialTask;
 		/// <summary>
 		/// Takes the settings view model by ref but only copies the reference, so edits made
 		/// through _settings reach the caller's instance and reassigning the caller's variable
@@ -87,72 +87,72 @@ namespace SelvaLix
 			App current = (App)Xamarin.Forms.Application.Current;
 			if (current._MProduct == App.MProduct.M5P)
 			{
-				float decision1 = 72.40942f;
-				float decision2 = 129.4889f;
+				float min = 72.40942f;
+				float max = 129.4889f;
 				if (_settings.Vehicle.CameraHeight <= 140)
 				{
-					decision1 = 100.78607f;
-					decision2 = 126.55338f;
+					min = 100.78607f;
+					max = 126.55338f;
 				}
 				else if ((_settings.Vehicle.CameraHeight > 140) && (_settings.Vehicle.CameraHeight <= 160))
 				{
-					decision1 = 88.39167f;
-					decision2 = 113.83282f;
+					min = 88.39167f;
+					max = 113.83282f;
 				}
 				else if (_settings.Vehicle.CameraHeight > 160)
 				{
-					decision1 = 75.6711f;
-					decision2 = 101.112236f;
+					min = 75.6711f;
+					max = 101.112236f;
 				}
 
-				_guidelines.VanishLine.Min = (int)decision1;
-				_guidelines.VanishLine.Max = (int)decision2;
+				_guidelines.VanishLine.Min = (int)min;
+				_guidelines.VanishLine.Max = (int)max;
 			}
 			else if (current._MProduct == App.MProduct.M9_NEW)
 			{
-				float decision1 = 56.47059f;
-				float decision2 = 132.7731f;
+				float min = 56.47059f;
+				float max = 132.7731f;
 				if (_settings.Vehicle.CameraHeight <= 140)
 				{
-					decision1 = 94.78992f;
-					decision2 = 128.40337f;
+					min = 94.78992f;
+					max = 128.40337f;
 				}
 				else if ((_settings.Vehicle.CameraHeight > 140) && (_settings.Vehicle.CameraHeight <= 160))
 				{
-					decision1 = 77.9832f;
-					decision2 = 111.59664f;
+					min = 77.9832f;
+					max = 111.59664f;
 				}
 				else if (_settings.Vehicle.CameraHeight > 160)
 				{
-					decision1 = 60.84034f;
-					decision2 = 94.78992f;
+					min = 60.84034f;
+					max = 94.78992f;
 				}
 
-				_guidelines.VanishLine.Min = (int)decision1;
-				_guidelines.VanishLine.Max = (int)decision2;
+				_guidelines.VanishLine.Min = (int)min;
+				_guidelines.VanishLine.Max = (int)max;
 			}
 			else
 			{
-				float decision1 = 57.0f;
-				float decision2 = 132.66667f;
+				float min = 57.0f;
+				float max = 132.66667f;
 				if (_settings.Vehicle.CameraHeight <= 140)
 				{
-					decision1 = 95.0f;
-					decision2 = 128.33333f;
+					min = 95.0f;
+					max = 128.33333f;
 				}
 				else if ((_settings.Vehicle.CameraHeight > 140) && (_settings.Vehicle.CameraHeight <= 160))
 				{
-					decision1 = 78.333336f;
-					decision2 = 111.666664f;
+					min = 78.333336f;
+					max = 111.666664f;
 				}
 				else if (_settings.Vehicle.CameraHeight > 160)
 				{
-					decision1 = 61.333332f;
-					decision2 = 95.0f;
+					min = 61.333332f;
+					max = 95.0f;
 				}
 
-				_guidelines.VanishLine.Min = (int)decision1;
-				_guidelines.VanishLine.Max = (int)decision2;
+				_guidelines.VanishLine.Min = (int)min;
+				_guidelines.VanishLine.Max = (int)max;
 			}
 		}
 

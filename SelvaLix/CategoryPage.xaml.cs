@@ -28,7 +28,7 @@ namespace SelvaLix
 		bool _bIsLoadDVR = false;
 		bool _bIsLoadFMS = false;
 		bool _bIsLoadETC = false;
-		readonly Task _initalTask;
+		readonly Task _initialTask;
 		#endregion
 		#region GUI Event
 		public CategoryPage ()
@@ -46,7 +46,7 @@ namespace SelvaLix
 			// Init is started but not awaited, so _Settings, _GuideLines, _CameraInfo and _Date
 			// stay null until all four requests finish. A tap waits for it before opening an
 			// editor.
-			_initalTask = Init ();
+			_initialTask = Init ();
 
 		}
 		/// <summary>
@@ -97,7 +97,7 @@ namespace SelvaLix
 		public async void lstCategory_ItemTapped (object sender, ItemTappedEventArgs e)
 		{
 			ListView view = (ListView)sender;
-			await _initalTask;
+			await _initialTask;
 
 			// The category is matched by its localized title, so these comparisons must use the
 			// same resource strings as the constructor.

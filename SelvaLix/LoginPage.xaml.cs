@@ -7,14 +7,14 @@ namespace SelvaLix {
 	[XamlCompilation (XamlCompilationOptions.Compile)]
 	public partial class LoginPage : ContentPage {
 
-		readonly Task _initalTask;
+		readonly Task _initialTask;
 
 		public LoginPage ()
 		{
 			InitializeComponent();
 			// Kept so the unawaited startup task is held; the login button stays disabled until it
 			// finishes successfully.
-			_initalTask = Init();
+			_initialTask = Init();
 		}
 
 		#region 버튼이벤트
@@ -33,9 +33,9 @@ namespace SelvaLix {
 
 
 				var translateExtension = new TranslateExtension();
-				translateExtension.SetLanguge(pickerLanguage.SelectedIndex);
+				translateExtension.SetLanguage(pickerLanguage.SelectedIndex);
 
-				// The culture is read back through a fresh TranslateExtension, so SetLanguge above
+				// The culture is read back through a fresh TranslateExtension, so SetLanguage above
 				// must take effect beyond its own instance.
 				Resx.AppResources.Culture = new TranslateExtension().GetCultureInfo();
 				((App)Application.Current).ShowMainPage();
@@ -106,7 +106,7 @@ namespace SelvaLix {
 				pickerLanguage.SelectedIndex = 0;
 
 			var translateExtension = new TranslateExtension();
-			translateExtension.SetLanguge(pickerLanguage.SelectedIndex);
+			translateExtension.SetLanguage(pickerLanguage.SelectedIndex);
 		}
 
 		protected override bool OnBackButtonPressed()

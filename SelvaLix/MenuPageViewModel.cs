@@ -39,7 +39,7 @@ namespace SelvaLix
 			InitInfoViewModel initInfoVM = await ((App)Application.Current)._restServer.getAsyncInitInfo();
 			// The menu closes only after the upload succeeds; on a refusal or cancel it stays
 			// open.
-			if (await FirmwareUpate(initInfoVM.ProductName, initInfoVM.Version))
+			if (await FirmwareUpdate(initInfoVM.ProductName, initInfoVM.Version))
 				App.MenuIsPresented = false;
 		}
 
@@ -79,7 +79,7 @@ namespace SelvaLix
 			App.MenuIsPresented = false;
 		}
 
-		private async Task<bool> FirmwareUpate(string productName, string version)
+		private async Task<bool> FirmwareUpdate(string productName, string version)
 		{
 			var bRet = false;
 			try {

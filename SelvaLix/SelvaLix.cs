@@ -62,7 +62,7 @@ namespace SelvaLix
         {
             public const int LorvitraConnect = 0;
             public const int Rarslim = 1;
-            public const int Localized = 2;
+            public const int GPS = 2;
         }
 
         /// <summary>

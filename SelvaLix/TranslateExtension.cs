@@ -11,7 +11,7 @@ namespace SelvaLix
     internal class TranslateExtension : IMarkupExtension
     {
         /// <summary>
-        /// Shared by every instance; stays null until SetLanguge runs, and while null each new
+        /// Shared by every instance; stays null until SetLanguage runs, and while null each new
         /// instance takes the OS culture instead.
         /// </summary>
         static CultureInfo selectCi = null;
@@ -23,7 +23,7 @@ namespace SelvaLix
         public string Text { get; set; }
 
         /// <summary>
-        /// The culture is captured once per instance, so a SetLanguge call only affects extensions
+        /// The culture is captured once per instance, so a SetLanguage call only affects extensions
         /// created afterwards, not ones already built.
         /// </summary>
         public TranslateExtension()
@@ -43,7 +43,7 @@ namespace SelvaLix
         /// Index 1 to 5 picks Korean, Chinese, Japanese, Spanish or Turkish; any other value,
         /// including 0 or negative, picks English.
         /// </summary>
-        public void SetLanguge(int index)
+        public void SetLanguage(int index)
         {
             if (index == 1)
             {

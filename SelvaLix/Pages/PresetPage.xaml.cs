@@ -156,10 +156,10 @@ namespace SelvaLix.Pages
                         SToast.ShortMessage(Resx.AppResources.PopupMessage26);
                 }
 
-                // When the emulation destination is localized in the set reflects.
-                if (_vehicleInfo.Type == VehicleInfoViewModel.EmulatorType.Localized)
+                // When the emulation destination is GPS set information.
+                if (_vehicleInfo.Type == VehicleInfoViewModel.EmulatorType.GPS)
                 {
-                    // Localized to make a request to reflect the information.
+                    // Issues a request to reflect the GPS information.
                     if (await _app._restServer.setAsyncGPS(_vehicleInfo))
                         SToast.ShortMessage(Resx.AppResources.PopupMessage27);
                 }

@@ -25,7 +25,7 @@ namespace SelvaLix.Droid
             Activity activity = null;
 
             if (MainActivity.Instance != null)
-                activity = MainActivity.Instance as Activity;
+                activity = MainActivity.Instance;
 
             activity.FinishAffinity();
         }

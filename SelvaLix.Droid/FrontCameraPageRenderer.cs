@@ -64,7 +64,7 @@ namespace SelvaLix.Droid
 
                 if(MainActivity.Instance != null)
                 {
-                    var activity = MainActivity.Instance as MainActivity;
+                    var activity = MainActivity.Instance;
                     // The first frame is fetched synchronously so the image appears as the page
                     // opens.
                     _imageBitmap = activity.GetImageBitmapFromUrl(_ParentPage._urlServer);
@@ -139,7 +139,7 @@ namespace SelvaLix.Droid
         {
             if (MainActivity.Instance != null)
             {
-                var activity = MainActivity.Instance as MainActivity;
+                var activity = MainActivity.Instance;
                 _imageBitmap = await activity.GetImageBitmapFromUrlAsync(_ParentPage._urlServer);
                 if (_imageBitmap != null)
                 {

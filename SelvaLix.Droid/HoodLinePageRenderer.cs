@@ -68,7 +68,7 @@ namespace SelvaLix.Droid
 
                 if (MainActivity.Instance != null)
                 {
-                    var activity = MainActivity.Instance as MainActivity;
+                    var activity = MainActivity.Instance;
                     _imageBitmap = activity.GetImageBitmapFromUrl(_ParentPage._urlServer);
                 }
 
@@ -140,7 +140,7 @@ namespace SelvaLix.Droid
         {
             if (MainActivity.Instance != null)
             {
-                var activity = MainActivity.Instance as MainActivity;
+                var activity = MainActivity.Instance;
                 _imageBitmap = await activity.GetImageBitmapFromUrlAsync(_ParentPage._urlServer);
                 if (_imageBitmap != null)
                 {

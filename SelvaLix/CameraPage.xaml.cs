@@ -323,19 +323,18 @@ namespace SelvaLix
 			int value;
 
 			// The length check keeps a cleared field from being written. TryParse rejects
-			// non-numbers and out-of-int values, so the later Convert call cannot throw.
+			// non-numbers and out-of-int values, so only a whole number is written.
 			if (e.PropertyName == "Text" &&
 				_bIsLoad &&
 				this.entryCameraHeight.Text.Length > 0 &&
 				int.TryParse(entryCameraHeight.Text, out value))
 			{
-				int convertValue = System.Convert.ToInt32(entryCameraHeight.Text);
-				_settings.Vehicle.CameraHeight = convertValue;
+				_settings.Vehicle.CameraHeight = value;
 				// Recomputes the vanish-line limits, since they depend on camera height.
 				getMinMax();
 
 				// Out-of-range values are still saved; the toast only warns.
-				if (convertValue < 50 || convertValue > 350)
+				if (value < 50 || value > 350)
 				{
 					SelvaLix.SToast.ShortMessage(SelvaLix.Resx.AppResources.PopupMessage18);
 				}
@@ -350,11 +349,10 @@ namespace SelvaLix
 				this.entryCameraCenter.Text.Length > 0 &&
 				int.TryParse(entryCameraCenter.Text, out value))
 			{
-				int convertValue = System.Convert.ToInt32(entryCameraCenter.Text);
-				_settings.Vehicle.CameraCenter = convertValue;
+				_settings.Vehicle.CameraCenter = value;
 
 				// Centre offset is signed; values from -50 to 50 raise no warning.
-				if (convertValue < -50 || convertValue > 50)
+				if (value < -50 || value > 50)
 				{
 					SelvaLix.SToast.ShortMessage(SelvaLix.Resx.AppResources.PopupMessage19);
 				}
@@ -369,10 +367,9 @@ namespace SelvaLix
 				this.entryCameraToWheel.Text.Length > 0 &&
 				int.TryParse(entryCameraToWheel.Text, out value))
 			{
-				int convertValue = System.Convert.ToInt32(entryCameraToWheel.Text);
-				_settings.Vehicle.Cam2WheelLength = convertValue;
+				_settings.Vehicle.Cam2WheelLength = value;
 
-				if (convertValue < 20 || convertValue > 300)
+				if (value < 20 || value > 300)
 				{
 					SelvaLix.SToast.ShortMessage(SelvaLix.Resx.AppResources.PopupMessage20);
 				}
@@ -387,10 +384,9 @@ namespace SelvaLix
 				this.entryCameraToBumper.Text.Length > 0 &&
 				int.TryParse(entryCameraToBumper.Text, out value))
 			{
-				int convertValue = System.Convert.ToInt32(entryCameraToBumper.Text);
-				_settings.Vehicle.Cam2BumperLength = convertValue;
+				_settings.Vehicle.Cam2BumperLength = value;
 
-				if (convertValue < 20 || convertValue > 300)
+				if (value < 20 || value > 300)
 				{
 					SelvaLix.SToast.ShortMessage(SelvaLix.Resx.AppResources.PopupMessage21);
 				}
@@ -405,10 +401,9 @@ namespace SelvaLix
 				this.entryVehicleWidth.Text.Length > 0 &&
 				int.TryParse(entryVehicleWidth.Text, out value))
 			{
-				int convertValue = System.Convert.ToInt32(entryVehicleWidth.Text);
-				_settings.Vehicle.VehicleWidth = convertValue;
+				_settings.Vehicle.VehicleWidth = value;
 
-				if (convertValue < 100 || convertValue > 400)
+				if (value < 100 || value > 400)
 				{
 					SelvaLix.SToast.ShortMessage(SelvaLix.Resx.AppResources.PopupMessage22);
 				}

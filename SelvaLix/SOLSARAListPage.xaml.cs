@@ -131,8 +131,7 @@ namespace SelvaLix
 
 		void OnScanChanged(object sender, EventArgs e)
 		{
-			var items = new List<WiFiModel>();
-			items = DependencyService.Get<SOLSARANetwork>().GetSOLSARAList();
+			var items = DependencyService.Get<SOLSARANetwork>().GetSOLSARAList();
 
 			// An empty result leaves the list cleared and unbound, but still stops the indicator.
 			if (items.Count > 0)

@@ -135,10 +135,8 @@ namespace SelvaLix
             // text is dropped silently.
             if (_bIsLoad && e.PropertyName == "Text" && entryAnalogSpeedFactor.Text.Length > 0)
             {
-                int val;
-                if (Int32.TryParse(entryAnalogSpeedFactor.Text, out val))
+                if (Int32.TryParse(entryAnalogSpeedFactor.Text, out int value))
                 {
-                    int value = Convert.ToInt32(entryAnalogSpeedFactor.Text);
                     // Only values from 1 to 50000 inclusive are stored. For example, 60000 shows a
                     // toast and the previous value stays.
                     if (1 <= value && value <= 50000)
@@ -185,10 +183,8 @@ namespace SelvaLix
             // and only values from 1 to 50000 are stored.
             if (_bIsLoad && e.PropertyName == "Text" && entryAnalogRPMFactor.Text.Length > 0)
             {
-                int val;
-                if (Int32.TryParse(entryAnalogRPMFactor.Text, out val))
+                if (Int32.TryParse(entryAnalogRPMFactor.Text, out int value))
                 {
-                    int value = Convert.ToInt32(entryAnalogRPMFactor.Text);
                     if (1 <= value && value <= 50000)
                     {
                         _vehicleInfo.AnalogRPMFactor = value;
@@ -230,10 +226,8 @@ namespace SelvaLix
             // like in the analog handlers.
             if (_bIsLoad && e.PropertyName == "Text" && entryGPSRPMFactor.Text != null)
             {
-                int val;
-                if (Int32.TryParse(entryGPSRPMFactor.Text, out val))
+                if (Int32.TryParse(entryGPSRPMFactor.Text, out int value))
                 {
-                    int value = Convert.ToInt32(entryGPSRPMFactor.Text);
                     if (1 <= value && value <= 50000)
                     {
                         _vehicleInfo.GPSRPMFactor = value;

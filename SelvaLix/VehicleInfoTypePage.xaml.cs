@@ -29,7 +29,7 @@ namespace SelvaLix
 
 			_vehicleInfo = vehicleInfo;
             // This starts on type 0 because the file tab is the first child and is shown first.
-            _lastType = _vehicleInfo.Type = 0;
+            _lastType = _vehicleInfo.Type = VehicleInfoViewModel.EmulatorType.LorvitraConnect;
 
 			// タブが変更された時
 			this.CurrentPageChanged += (sender , e) =>  {
@@ -38,13 +38,13 @@ namespace SelvaLix
 				// The type is the tab's position in Children: 0 = file, 1 = analog, 2 = GPS.
 				// Reordering the tabs in the XAML changes the stored type.
 				_vehicleInfo.Type = this.Children.IndexOf(CurrentPage);
-                if (_vehicleInfo.Type == 0)
+                if (_vehicleInfo.Type == VehicleInfoViewModel.EmulatorType.LorvitraConnect)
                 {
                     // Returning to the file tab clears any chosen path, so a file must be picked
                     // again.
                     labelFilePath.Text = _vehicleInfo.InfoFilePath = "";
                 }
-                else if (_vehicleInfo.Type == 1)
+                else if (_vehicleInfo.Type == VehicleInfoViewModel.EmulatorType.Rarslim)
                 {
                     // 設定値を強制的に変更する
                     entryAnalogSpeedFactor.Text = "11000";
@@ -62,7 +62,7 @@ namespace SelvaLix
                     _vehicleInfo.AnalogBrakeSignalPolarity = switchAnalogBrakeSignalPolarity.On;
                     _vehicleInfo.AnalogRPMFactor = Int32.Parse(entryAnalogRPMFactor.Text);
                 }
-                else if (_vehicleInfo.Type == 2)
+                else if (_vehicleInfo.Type == VehicleInfoViewModel.EmulatorType.GPS)
                 {
                     //設定値を強制的に変更する
                     switchGPSLeftTurnSignalPolarity.On = true;

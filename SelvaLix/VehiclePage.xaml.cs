@@ -44,7 +44,7 @@ namespace SelvaLix
             {
                 if (_bIsLoadTypeOfVehicle == true)
                 {
-                    if (_vehicleInfo.Type == 0)
+                    if (_vehicleInfo.Type == VehicleInfoViewModel.EmulatorType.LorvitraConnect)
                     {
                         // An empty or null path means no file was chosen, and nothing is uploaded.
                         if ((_vehicleInfo.InfoFilePath != null) && (_vehicleInfo.InfoFilePath != ""))
@@ -55,14 +55,14 @@ namespace SelvaLix
                             }
                         }
                     }
-                    else if (_vehicleInfo.Type == 1)
+                    else if (_vehicleInfo.Type == VehicleInfoViewModel.EmulatorType.Rarslim)
                     {
                         if (await ((App)Application.Current)._restServer.setAsyncGPIO(_vehicleInfo) == true)
                         {
                             SToast.ShortMessage("GPIO " + Resx.AppResources.PopupMessage13);
                         }
                     }
-                    else if (_vehicleInfo.Type == 2)
+                    else if (_vehicleInfo.Type == VehicleInfoViewModel.EmulatorType.GPS)
                     {
                         if (await ((App)Application.Current)._restServer.setAsyncGPS(_vehicleInfo) == true)
                         {

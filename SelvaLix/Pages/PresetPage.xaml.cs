@@ -68,7 +68,7 @@ namespace SelvaLix.Pages
                         // A file name such as "md@$3_Drive" matches slot 3. The five-character
                         // prefix is compared, and the slot number in it is a single digit from 1
                         // to 5.
-                        if (fileName.Substring(0, 5) == "md@$" + i)
+                        if (fileName.Substring(0, 5) == SFileManager.HEADER + i)
                         {
                             // This skips the prefix and the separator at index 5. For example,
                             // "md@$3_Drive" gives the title "Drive".
@@ -82,7 +82,7 @@ namespace SelvaLix.Pages
             }
 
             // Set the information to the list.
-            lstRreset.ItemsSource = _preset;
+            lstPreset.ItemsSource = _preset;
         }
     
         //--------------------------------------
@@ -249,9 +249,9 @@ namespace SelvaLix.Pages
                     _preset.ElementAt(i).FileNumber = 0;
 
                     // Reload to reflect the information on a list.
-                    lstRreset.ItemsSource = null;
+                    lstPreset.ItemsSource = null;
                     // This resets the list so the cleared slot shows the empty title again.
-                    lstRreset.ItemsSource = _preset;
+                    lstPreset.ItemsSource = _preset;
                 }
             }
         }
@@ -329,10 +329,10 @@ namespace SelvaLix.Pages
                     _preset.ElementAtOrDefault(index).FileNumber = index + 1;
 
                     // Reload to reflect the information on a list.
-                    lstRreset.ItemsSource = null;
+                    lstPreset.ItemsSource = null;
                     // Setting ItemsSource to null and then back makes the ListView rebuild its
                     // rows from the changed items.
-                    lstRreset.ItemsSource = _preset;
+                    lstPreset.ItemsSource = _preset;
                 }
             }
         }

@@ -69,7 +69,7 @@ namespace SelvaLix.Tests
             phone.Click(MenuButton(phone, 2));
             phone.WaitFor("page: PresetPage");
             var presets = phone.Current<Pages.PresetPage>();
-            var list = phone.OnMain(() => presets.FindByName<ListView>("lstRreset"));
+            var list = phone.OnMain(() => presets.FindByName<ListView>("lstPreset"));
             MenuItem Action(int row, int action) => phone.OnMain(() => ((ITemplatedItemsView<Cell>)list).TemplatedItems[row].ContextActions[action]);
             string Title(int row) => phone.OnMain(() => ((PresetViewModel)((ITemplatedItemsView<Cell>)list).TemplatedItems[row].BindingContext).Title);
 
@@ -100,7 +100,7 @@ namespace SelvaLix.Tests
             phone.Click(MenuButton(phone, 2));
             phone.WaitFor("page: PresetPage");
             presets = phone.Current<Pages.PresetPage>();
-            list = phone.OnMain(() => presets.FindByName<ListView>("lstRreset"));
+            list = phone.OnMain(() => presets.FindByName<ListView>("lstPreset"));
             Assert.Equal("City", Title(0));
             phone.Choose(Action(0, 2));
             phone.Answer("alert: Empty | Empty this preset?", "accept");

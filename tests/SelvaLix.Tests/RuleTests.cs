@@ -58,7 +58,7 @@ namespace SelvaLix.Tests
             phone.Click(MenuTests.MenuButton(phone, 2));
             phone.WaitFor("page: PresetPage");
             var presets = phone.Current<Pages.PresetPage>();
-            var slots = phone.OnMain(() => ((System.Collections.Generic.IEnumerable<PresetViewModel>)presets.FindByName<ListView>("lstRreset").ItemsSource)
+            var slots = phone.OnMain(() => ((System.Collections.Generic.IEnumerable<PresetViewModel>)presets.FindByName<ListView>("lstPreset").ItemsSource)
                 .Select(p => $"{p.FileNumber} {p.Title}").ToArray());
             Assert.Equal(new[] { "0 (empty)", "0 (empty)", "3 Drive", "0 (empty)", "0 (empty)" }, slots);
         });
